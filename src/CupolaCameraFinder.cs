@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Threading.Tasks;
+
+using Zeroconf;
+
+namespace DalteLio
+{
+    class CupolaCameraFinder
+    {
+        private static IReadOnlyList<IZeroconfHost> cupola_list;
+
+        public bool TryPingDirectModeCamera()
+        {
+            IPAddress ip = IPAddress.Parse("192.168.47.1");
+            Ping ping_sender = new Ping();
+            PingReply reply = ping_sender.Send(ip, 1000);
+            ping_sender.Dispose();
+            if(reply.Status != IPStatus.Success)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        public async Task ProbeForQuatadorCameras()
+        {
+            cupola_list = await ZeroconfResolver.ResolveAsync("_quatador._tcp.local.");
+        }
+
+        public List<string> GetCupolaNameList()
+        {
+            List<string> res = new List<string>();
+
+            foreach(IZeroconfHost host in cupola_list)
+            {
+                res.Add(host.DisplayName);
+            }
+
+            return res;
+        }
+
+        public string GetIPByName(string name)
+        {
+            string res = "";
+
+            foreach (IZeroconfHost host in cupola_list)
+            {
+                if (host.DisplayName.Equals(name))
+                {
+                    res = host.IPAddress;
+                    break;
+                }
+            }
+
+            return res;
+        }
+    }
+}
