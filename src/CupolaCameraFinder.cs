@@ -12,9 +12,9 @@ namespace DalteLio
     {
         private static IReadOnlyList<IZeroconfHost> cupola_list;
 
-        public bool TryPingDirectModeCamera()
+        public bool TryPingDirectModeCamera(string direct_mode_ip)
         {
-            IPAddress ip = IPAddress.Parse("192.168.47.1");
+            IPAddress ip = IPAddress.Parse(direct_mode_ip);
             Ping ping_sender = new Ping();
             PingReply reply = ping_sender.Send(ip, 1000);
             ping_sender.Dispose();

@@ -14,10 +14,6 @@ using System.Windows.Forms;
 using GARectHandler;
 using Microsoft.Win32;
 using System.Runtime.InteropServices.ComTypes;
-using ImageDecodeManager;
-using OSCCmdHandler;
-using JsonConfigHandler;
-using StudioNetworkEntry;
 using Newtonsoft.Json.Linq;
 
 namespace DalteLio {

@@ -394,13 +394,13 @@ namespace DalteLio
             bool enable_pip_mode = json_handler_inst.GetEnablePresentationMode();
             // Speaker mode counts as available when either the multi-speaker or the single-speaker
             // variant is enabled.
-            bool enable_speaker_mode = (this.m_enable_speaker_mode || this.m_enable_single_speaker_mode);
+            bool enable_speaker_mode = (m_enable_speaker_mode || m_enable_single_speaker_mode);
             // Top-down is offered only for a 360-degree field of view.
-            bool enable_topdown_mode = json_handler_inst.GetEnableTopdownMode() && this.m_is_360_fov;
+            bool enable_topdown_mode = json_handler_inst.GetEnableTopdownMode() && m_is_360_fov;
             bool enable_panorama_mode = json_handler_inst.GetEnablePanoramaMode();
             bool enable_bodyfit_mode = json_handler_inst.GetEnableBodyfitMode();
             // Audio fit is offered only when beamforming is available.
-            bool enable_audiofit_mode = json_handler_inst.GetEnableAudiofitMode() && this.m_beamforming_available;
+            bool enable_audiofit_mode = json_handler_inst.GetEnableAudiofitMode() && m_beamforming_available;
             bool enter_mode = false;
 
             // Everything is rebuilt from scratch, so calling this again does not duplicate

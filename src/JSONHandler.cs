@@ -169,6 +169,9 @@ namespace DalteLio
             public float min_src_height_scale = 1.0f;
 
             public bool enable_tutorial = true;
+
+            // address of a camera in direct mode (connected straight to this computer)
+            public string direct_mode_camera_ip = "192.168.47.1";
         }
 
         /// <summary>
@@ -842,11 +845,17 @@ namespace DalteLio
             return custom_config.disable_auto_flicker;
         }
 
+        public string GetDirectModeCameraIP()
+        {
+            return custom_config.direct_mode_camera_ip;
+        }
+
         /// <summary>
         /// Same fallback order as the config, except that with no default file preset_items is left
-        /// unchanged, which can be null, instead of being filled with built-in values.
+        /// unchanged, which can be null, instead of being filled with built-in values. Returns true
+        /// only when the given file was read, as ReadLocalizedStrings does.
         /// </summary>
-        public void ReadPresets(string file_path)
+        public bool ReadPresets(string file_path)
         {
             string default_presets_path = string.Format(@"{0}\customfiles\Presets.json", Directory.GetCurrentDirectory());
 
@@ -860,13 +869,15 @@ namespace DalteLio
                     }
                 }
 
-                return;
+                return false;
             }
 
             using (StreamReader stream_reader = new StreamReader(file_path, Encoding.UTF8))
             {
                 preset_items = JsonConvert.DeserializeObject<List<PresetItems>>(stream_reader.ReadToEnd());
             }
+
+            return true;
         }
 
         /// <summary>
