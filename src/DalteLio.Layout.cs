@@ -212,11 +212,6 @@ namespace DalteLio
                 panelContainPoweredBy.Show();
             }
             menuStrip.Show();
-            // The merged navigator belongs to the general UI, as its container panel does.
-            if (m_form_navigator.IsMerged())
-            {
-                m_form_navigator.Show();
-            }
 
             // The maximize button is shown first, so it is laid out at its place again. The simple-UI
             // button goes back to the minimize button's place, and the minimize button back between
@@ -254,27 +249,14 @@ namespace DalteLio
 
             if (m_mainHwnd != IntPtr.Zero && m_first_frame_arrived)
             {
-                float ratio = (float)m_actual_width / (float)m_actual_height;
-                m_render_video_width = panelMainMiddle.Width;
-                m_render_video_height = (int)((float)m_render_video_width / ratio);
-                panelMainMiddle.Height = m_render_video_height;
-                int upper_remain_height = panelMain.Height - m_render_video_height;
-                panelMainUpper.Height = upper_remain_height / 2;
-                panelMainLower.Height = upper_remain_height - panelMainUpper.Height - 40;
-                panelMainUpper_height = panelMainUpper.Height;
-                panelMainLower_height = panelMainLower.Height;
+                ShowEditVideoWindow();
                 if (m_form_navigator.IsLargeNavigator() && m_form_navigator.Visible)
                 {
                     panelMainUpper.Height = 40;
                     panelMainLower.Height = 40;
+                    m_context_menu_offset = panelMainUpper.Height + menuStrip.Height + panelTopBorder.Height + panelCaption.Height;
+                    ChangeFOVEditButtonPosition();
                 }
-                m_video_ratio = (float)m_render_video_width / (float)m_actual_width;
-                m_WindowCreator.SetSubWindowSizeRatio(m_video_ratio);
-                // The video stays hidden while the error or the entry panel is up.
-                m_WindowCreator.ChangeWindowPos(m_mainHwnd, 0, 0, m_render_video_width, m_render_video_height,
-                                                !panelConnectionError.Visible && !panelGeneralEntry.Visible);
-                m_context_menu_offset = panelMainUpper.Height + menuStrip.Height + panelTopBorder.Height + panelCaption.Height;
-                ChangeFOVEditButtonPosition();
             }
 
             panelConnectionError.Location = new Point((panelMainMiddle.Width - panelConnectionError.Width) / 2,

@@ -84,6 +84,32 @@ namespace DalteLio.Tests
         }
 
         /// <summary>
+        /// Runs action on the first open form of type T once it shows up, also while a modal
+        /// dialog runs its own message loop.
+        /// </summary>
+        public static void OnForm<T>(Action<T> action) where T : Form
+        {
+            Run(() =>
+            {
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 50;
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        if (form is T && form.Visible)
+                        {
+                            timer.Stop();
+                            action((T)form);
+                            return;
+                        }
+                    }
+                };
+                timer.Start();
+            });
+        }
+
+        /// <summary>
         /// Lets the UI run for a while (timers, posted updates).
         /// </summary>
         public static void Pump(int ms)
@@ -157,6 +183,8 @@ namespace DalteLio.Tests
                 File.WriteAllText(path, json.ToString());
             }
             Environment.SetEnvironmentVariable("DALTELIO_CAMERA", camera);
+            // The form keeps its state in static fields; each test starts from their initial values.
+            typeof(global::DalteLio.DalteLio).TypeInitializer.Invoke(null, null);
             Form = Ui.Run(() =>
             {
                 global::DalteLio.DalteLio form = Program.CreateMainForm();
