@@ -16,6 +16,8 @@ namespace DalteLio
         private const int c_entry_searching = 0x05;
 
         private IntPtr m_display_hwnd = IntPtr.Zero;
+        // Each search or connect counts up; a search that is no longer the newest stops.
+        private int m_connect_id = 0;
 
         /// <summary>
         /// Runs on a thread of its own: type 1 searches and connects the USB camera named in the
@@ -23,6 +25,7 @@ namespace DalteLio
         /// </summary>
         private void Client_online(int type)
         {
+            int connect_id = Interlocked.Increment(ref m_connect_id);
             if (type == 1)
             {
                 BeginInvoke(delegate_UVCEntry, c_entry_connecting);
@@ -32,6 +35,10 @@ namespace DalteLio
                 int retry_time = json_handler_inst.GetConnectRetryTime();
                 for (int retry = 1; retry <= retry_time; retry++)
                 {
+                    if (connect_id != m_connect_id)
+                    {
+                        return;
+                    }
                     BeginInvoke(delegate_UVCRetry, retry);
                     for (int i = 0; i < names.Length; i++)
                     {
@@ -44,6 +51,10 @@ namespace DalteLio
                         }
                     }
                     Thread.Sleep(500);
+                }
+                if (connect_id != m_connect_id)
+                {
+                    return;
                 }
                 DebugPrint("USB camera not found.");
                 BeginInvoke(delegate_UVCEntry, c_entry_not_found);
@@ -72,6 +83,10 @@ namespace DalteLio
                     }
                 }
                 m_camera_finder.ProbeForQuatadorCameras().Wait();
+                if (connect_id != m_connect_id)
+                {
+                    return;
+                }
                 BeginInvoke(delegate_LANEntry, m_camera_finder.GetCupolaNameList().Count > 0 ? c_entry_camera_list : c_entry_not_found);
             }
         }
@@ -112,6 +127,7 @@ namespace DalteLio
 
         private void LANEntry_connect()
         {
+            Interlocked.Increment(ref m_connect_id);
             if (!ConnectLANCamera())
             {
                 BeginInvoke(delegate_LANEntry, c_entry_camera_error);
@@ -254,6 +270,7 @@ namespace DalteLio
         private void BacktoGeneralEntry()
         {
             DebugPrint("Back to general entry.");
+            Interlocked.Increment(ref m_connect_id);
             IVCCoreService_inst.DisconnectCamera();
             m_first_frame_arrived = false;
             m_connected_to_LAN = false;

@@ -214,12 +214,13 @@ public class IVCCoreService
     /// </summary>
     void StreamLoop()
     {
+        // The stream starts (or fails, on an occupied camera) a moment after the connect.
+        Thread.Sleep(200);
         if (Trait("occupied", "0") == "1")
         {
             m_callback.UVCCameraNotWorking();
             return;
         }
-        Thread.Sleep(200);
         m_callback.FirstVideoFrameArrived();
         if (Trait("render_error", "0") == "1")
         {

@@ -108,13 +108,15 @@ namespace DalteLio.Tests
         {
             using (LanCamera room_a = new LanCamera("Room A", "127.0.0.2"))
             using (LanCamera room_b = new LanCamera("Room B", "127.0.0.3"))
-            using (App app = new App("attached=0", c => { c["direct_mode_camera_ip"] = "127.0.0.9"; }))
+            using (App app = new App("attached=0", c => { c["direct_mode_camera_ip"] = "127.0.0.9"; c["connect_retry_time"] = 5; }))
             {
-                Ui.WaitFor(() => app.Visible("buttonRetry"), "the USB search to end");
                 app.Click("LANToolStripMenuItem_Click");
                 Func<Label[]> names = () => app.Control<Control>("flowLayoutPanelMDNS").Controls.OfType<Label>().Where(l => l.Text.StartsWith("Room")).ToArray();
                 Ui.WaitFor(() => app.Visible("panelGeneralEntry") && names().Length == 2, "the camera list");
                 Assert.Equal(new[] { "Room A", "Room B" }, Ui.Run(() => names().Select(l => l.Text).OrderBy(n => n).ToArray()));
+                // The USB search the start began is superseded: its end leaves the list alone.
+                Ui.Pump(2500);
+                Assert.True(app.Visible("panelGeneralEntry"));
                 Ui.Run(() => Priv.Call(app.Form, "MouseClickMDNSText", names().First(l => l.Text == "Room B"), EventArgs.Empty));
                 app.WaitConnected();
                 Assert.Equal("127.0.0.3", app.Core.GetValue("ConnectLANCamera"));
