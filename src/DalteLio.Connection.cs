@@ -8,7 +8,9 @@ namespace DalteLio
 {
     public partial class DalteLio
     {
-        // Status codes of the entry updates posted by the connect threads.
+        // Status codes of the entry updates posted by the connect threads. The connecting and
+        // searching updates are waited for (Invoke), so the windows are ready and reset before
+        // the core connects and its first frame arrives.
         private const int c_entry_connecting = 0x01;
         private const int c_entry_not_found = 0x02;
         private const int c_entry_camera_list = 0x03;
@@ -28,7 +30,7 @@ namespace DalteLio
             int connect_id = Interlocked.Increment(ref m_connect_id);
             if (type == 1)
             {
-                BeginInvoke(delegate_UVCEntry, c_entry_connecting);
+                Invoke(delegate_UVCEntry, c_entry_connecting);
                 string[] names = json_handler_inst.GetCameraNames();
                 string[] vids = json_handler_inst.GetCameraVids();
                 string[] pids = json_handler_inst.GetCameraPids();
@@ -61,7 +63,7 @@ namespace DalteLio
             }
             else
             {
-                BeginInvoke(delegate_LANEntry, c_entry_searching);
+                Invoke(delegate_LANEntry, c_entry_searching);
                 string direct_mode_ip = json_handler_inst.GetDirectModeCameraIP();
                 // A direct-mode camera that answers the ping is taken first; an address that
                 // answers without a camera behind it falls through to the mDNS search.
@@ -96,7 +98,7 @@ namespace DalteLio
         /// </summary>
         private bool ConnectLANCamera()
         {
-            BeginInvoke(delegate_LANEntry, c_entry_connecting);
+            Invoke(delegate_LANEntry, c_entry_connecting);
             if (!IVCCoreService_inst.ConnectLANCamera(m_lan_camera_ip))
             {
                 DebugPrint("LAN camera did not answer: " + m_lan_camera_ip);

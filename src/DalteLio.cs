@@ -814,7 +814,6 @@ namespace DalteLio
                     EndTransformRect();
                 }
                 this.HidePinOption(false);
-                EnableAutoDetectButton();
                 EnableNewDetectButtons();
                 // The flip is tested before m_currentDisplaymode is set to 6. Doing it afterwards
                 // would make the first entry into speaker mode toggle as well.
@@ -823,6 +822,7 @@ namespace DalteLio
                     m_is_single_speaker_mode = !m_is_single_speaker_mode;
                 }
                 m_currentDisplaymode = 6;
+                EnableAutoDetectButton();
 
                 speaker_mode_layout();
                 EnterFocusManaulMode(false);
