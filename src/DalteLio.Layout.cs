@@ -532,6 +532,8 @@ namespace DalteLio
             }
 
             DebugPrint("Exit.");
+            // A search still running stops instead of posting to the closed window.
+            System.Threading.Interlocked.Increment(ref m_connect_id);
             SaveSettings();
             IVCCoreService_inst.DisconnectCamera();
         }

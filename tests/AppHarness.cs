@@ -240,6 +240,16 @@ namespace DalteLio.Tests
                 Priv.Set(Form.GetType(), "m_true_exit", true);
                 Form.Close();
                 Form.Dispose();
+                // The form's timers and the CPU monitor's outlive it and would act on the next
+                // test's statics and static_inst.
+                object cpu_monitor = Priv.Get<object>(Form, "m_monitor_cpu");
+                foreach (object owner in new[] { Form, cpu_monitor })
+                {
+                    foreach (FieldInfo field in owner == null ? new FieldInfo[0] : owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+                    {
+                        (field.GetValue(owner) as System.Windows.Forms.Timer)?.Dispose();
+                    }
+                }
             });
         }
     }
