@@ -11,6 +11,7 @@ namespace DalteLio
     {
         // Set by FormUpdateProgress while a package is being downloaded.
         private bool m_is_downloading_update = false;
+        private readonly object m_update_check_lock = new object();
 
         // Registry DWORD names of "Don't show again", by notify type (1 studio, 2 firmware).
         private static readonly string[] c_update_no_ask_names = { "", "update_no_ask_studio", "update_no_ask_fw" };
@@ -21,16 +22,21 @@ namespace DalteLio
         /// </summary>
         private void CheckForUpdates(string fw_version)
         {
-            Osc_api_handler_inst.CheckLatestVersion(json_handler_inst.GetUpdateLink(m_current_culture_name), Application.ProductVersion, fw_version);
-            DebugPrint("Update check: studio newer = " + Osc_api_handler_inst.GetHasNewVersion() + ", firmware (" + fw_version + ") newer = " + Osc_api_handler_inst.GetHasNewFWVersion());
+            // The start-up check and the check after a connect can overlap; each one reads the
+            // handler's results before the other replaces them.
+            lock (m_update_check_lock)
+            {
+                Osc_api_handler_inst.CheckLatestVersion(json_handler_inst.GetUpdateLink(m_current_culture_name), Application.ProductVersion, fw_version);
+                DebugPrint("Update check: studio newer = " + Osc_api_handler_inst.GetHasNewVersion() + ", firmware (" + fw_version + ") newer = " + Osc_api_handler_inst.GetHasNewFWVersion());
 
-            if (Osc_api_handler_inst.GetHasNewVersion() && !GetUpdateNoAsk(1))
-            {
-                BeginInvoke(delegate_show_notification);
-            }
-            if (Osc_api_handler_inst.GetHasNewFWVersion() && !GetUpdateNoAsk(2))
-            {
-                BeginInvoke(delegate_show_fw_update, 2);
+                if (Osc_api_handler_inst.GetHasNewVersion() && !GetUpdateNoAsk(1))
+                {
+                    BeginInvoke(delegate_show_notification);
+                }
+                if (Osc_api_handler_inst.GetHasNewFWVersion() && !GetUpdateNoAsk(2))
+                {
+                    BeginInvoke(delegate_show_fw_update, 2);
+                }
             }
         }
 

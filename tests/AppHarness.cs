@@ -85,11 +85,12 @@ namespace DalteLio.Tests
 
         /// <summary>
         /// Runs action on the first open form of type T once it shows up, also while a modal
-        /// dialog runs its own message loop.
+        /// dialog runs its own message loop (and which, when given, accepts it). Stop the returned
+        /// timer when the form may never show.
         /// </summary>
-        public static void OnForm<T>(Action<T> action) where T : Form
+        public static System.Windows.Forms.Timer OnForm<T>(Action<T> action, Func<T, bool> which = null) where T : Form
         {
-            Run(() =>
+            return Run(() =>
             {
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
                 timer.Interval = 50;
@@ -97,7 +98,7 @@ namespace DalteLio.Tests
                 {
                     foreach (Form form in Application.OpenForms)
                     {
-                        if (form is T && form.Visible)
+                        if (form is T && form.Visible && (which == null || which((T)form)))
                         {
                             timer.Stop();
                             action((T)form);
@@ -106,6 +107,7 @@ namespace DalteLio.Tests
                     }
                 };
                 timer.Start();
+                return timer;
             });
         }
 
