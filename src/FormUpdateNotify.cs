@@ -55,24 +55,17 @@ namespace DalteLio
             this.Close();
         }
 
-        private void OnMouseEnterUpdate(object sender, EventArgs e)
+        /// <summary>
+        /// Both buttons turn their text black while hovered, over the white hover fill.
+        /// </summary>
+        private void OnMouseEnterButton(object sender, EventArgs e)
         {
-            m_roundedButtonUpdate.ForeColor = Color.Black;
+            ((Control)sender).ForeColor = Color.Black;
         }
 
-        private void OnMouseLeaveUpdate(object sender, EventArgs e)
+        private void OnMouseLeaveButton(object sender, EventArgs e)
         {
-            m_roundedButtonUpdate.ForeColor = Color.White;
-        }
-
-        private void OnMouseEnterCancel(object sender, EventArgs e)
-        {
-            m_roundedButtonCancel.ForeColor = Color.Black;
-        }
-
-        private void OnMouseLeaveCancel(object sender, EventArgs e)
-        {
-            m_roundedButtonCancel.ForeColor = Color.White;
+            ((Control)sender).ForeColor = Color.White;
         }
 
         protected override void Dispose(bool disposing)
@@ -130,8 +123,8 @@ namespace DalteLio
             this.m_roundedButtonUpdate.Text = "Update now";
             this.m_roundedButtonUpdate.UseVisualStyleBackColor = false;
             this.m_roundedButtonUpdate.Click += new System.EventHandler(this.roundedButtonUpdate_Click);
-            this.m_roundedButtonUpdate.MouseEnter += new System.EventHandler(this.OnMouseEnterUpdate);
-            this.m_roundedButtonUpdate.MouseLeave += new System.EventHandler(this.OnMouseLeaveUpdate);
+            this.m_roundedButtonUpdate.MouseEnter += new System.EventHandler(this.OnMouseEnterButton);
+            this.m_roundedButtonUpdate.MouseLeave += new System.EventHandler(this.OnMouseLeaveButton);
             // 
             // m_roundedButtonCancel
             // 
@@ -149,8 +142,8 @@ namespace DalteLio
             this.m_roundedButtonCancel.Text = "Cancel";
             this.m_roundedButtonCancel.UseVisualStyleBackColor = false;
             this.m_roundedButtonCancel.Click += new System.EventHandler(this.roundedButtonCancel_Click);
-            this.m_roundedButtonCancel.MouseEnter += new System.EventHandler(this.OnMouseEnterCancel);
-            this.m_roundedButtonCancel.MouseLeave += new System.EventHandler(this.OnMouseLeaveCancel);
+            this.m_roundedButtonCancel.MouseEnter += new System.EventHandler(this.OnMouseEnterButton);
+            this.m_roundedButtonCancel.MouseLeave += new System.EventHandler(this.OnMouseLeaveButton);
             // 
             // FormUpdateNotify
             // 
