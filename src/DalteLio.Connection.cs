@@ -72,9 +72,10 @@ namespace DalteLio
                 {
                     direct_mode_answered = m_camera_finder.TryPingDirectModeCamera(direct_mode_ip);
                 }
-                catch (System.Net.NetworkInformation.PingException)
+                catch (Exception)
                 {
-                    // Mono throws instead of replying when the address has no route.
+                    // Mono throws instead of replying when the address has no route, and a host
+                    // name is no address: the camera did not answer.
                 }
                 if (direct_mode_answered)
                 {
@@ -123,7 +124,20 @@ namespace DalteLio
 
         private void connect_UVC()
         {
-            Thread thd = new Thread(() => Client_online(1));
+            StartSearch(1);
+        }
+
+        /// <summary>
+        /// A search started over a connected camera first leaves its screen as Disconnect does, so
+        /// that a search that finds nothing ends as one from the general entry.
+        /// </summary>
+        private void StartSearch(int type)
+        {
+            if (m_first_frame_arrived)
+            {
+                BacktoGeneralEntry();
+            }
+            Thread thd = new Thread(() => Client_online(type));
             thd.Start();
         }
 
@@ -261,8 +275,7 @@ namespace DalteLio
 
         private void buttonLANEntry_Click(object sender, EventArgs e)
         {
-            Thread thd = new Thread(() => Client_online(2));
-            thd.Start();
+            StartSearch(2);
         }
 
         /// <summary>
@@ -320,14 +333,15 @@ namespace DalteLio
             }
             m_form_navigator.Owner = this;
             m_form_navigator.SetMerged(merge);
-            if (merge)
+            if (!merge)
             {
-                HandleNormalResizing();
+                // Beside the main window, kept inside the working area of its screen.
+                Rectangle area = Screen.FromControl(this).WorkingArea;
+                m_form_navigator.Location = new Point(Math.Max(area.Left, Math.Min(DesktopLocation.X + Width + 8, area.Right - m_form_navigator.Width)),
+                                                      Math.Max(area.Top, Math.Min(DesktopLocation.Y, area.Bottom - m_form_navigator.Height)));
             }
-            else
-            {
-                m_form_navigator.Location = new Point(DesktopLocation.X + Width + 8, DesktopLocation.Y);
-            }
+            // The video's bands follow whether the navigator is merged.
+            HandleNormalResizing();
         }
 
         /// <summary>

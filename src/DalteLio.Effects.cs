@@ -9,7 +9,7 @@ namespace DalteLio
     public partial class DalteLio
     {
         // Sends the current flicker setting (0 auto, 1 50 Hz, 2 60 Hz) to the camera: through the
-        // core for USB, over the camera's HTTP API for LAN.
+        // core for USB, over the camera's HTTP API for LAN, on a thread of its own as the EV value.
         private void set_powerline_level_to_device()
         {
             if (!m_connected_to_LAN)
@@ -18,7 +18,8 @@ namespace DalteLio
             }
             else
             {
-                Osc_api_handler_inst.SendPowerlineLevel(m_lan_camera_ip, m_currentFlickerSetting);
+                Thread send_powerline_handle = new Thread(() => Osc_api_handler_inst.SendPowerlineLevel(m_lan_camera_ip, m_currentFlickerSetting));
+                send_powerline_handle.Start();
             }
         }
 

@@ -52,6 +52,11 @@ namespace DalteLio
         /// </summary>
         private void ShowFWUpdateNotify(int type)
         {
+            // A download that runs already is not started a second time.
+            if (m_is_downloading_update)
+            {
+                return;
+            }
             string text = (type == 2) ? m_localized_strings.update_latest_version_fw_name : m_localized_strings.update_latest_version_app_name;
             FormUpdateNotify form_notify = new FormUpdateNotify(text, m_localized_strings.update_no_ask_name, m_localized_strings.button_update_name,
                 m_localized_strings.button_cancel_name, m_localized_strings.font_style);
@@ -134,7 +139,7 @@ namespace DalteLio
                     }
                 }
             }
-            MessageBox.Show(this, "The log is packed for you to send:\n" + Path.GetFullPath(zip_path), m_localized_strings.menu_help_report_name);
+            MessageBox.Show(this, Path.GetFullPath(zip_path), m_localized_strings.menu_help_report_name);
         }
 
         private void issueReportToolStripMenuItem_Click(object sender, EventArgs e)

@@ -237,8 +237,8 @@ namespace DalteLio
 
         /// <summary>
         /// Lays the general UI out again after a resize. The video fills panelMainMiddle's width as
-        /// in ShowEditVideoWindow; with the large navigator shown the upper and lower bands are
-        /// 40 px, as the base-position OK/Cancel code sets them. Simple UI keeps its fixed layout.
+        /// in ShowEditVideoWindow; with the large navigator shown merged the upper and lower bands
+        /// are 40 px, as the base-position OK/Cancel code sets them. Simple UI keeps its fixed layout.
         /// </summary>
         internal void HandleNormalResizing()
         {
@@ -250,7 +250,7 @@ namespace DalteLio
             if (m_mainHwnd != IntPtr.Zero && m_first_frame_arrived)
             {
                 ShowEditVideoWindow();
-                if (m_form_navigator.IsLargeNavigator() && m_form_navigator.Visible)
+                if (m_form_navigator.IsLargeNavigator() && m_form_navigator.Visible && m_form_navigator.IsMerged())
                 {
                     panelMainUpper.Height = 40;
                     panelMainLower.Height = 40;

@@ -236,6 +236,7 @@ namespace DalteLio
 
             buttonAutoDetect.Image = m_resource_loader.image_switch_off;
             buttonImageMirror.Image = m_resource_loader.image_switch_off;
+            buttonAdvancedSetting.Image = m_resource_loader.image_switch_off;
 
             pictureBoxUVC.Image = m_resource_loader.icon_uvc;
             pictureBoxConnectionError.Image = m_resource_loader.icon_error;

@@ -8,14 +8,14 @@ namespace DalteLio
     public class FormBackdoor : Form
     {
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label m_labelLatencyName;
-        private System.Windows.Forms.Label m_labelLatency;
-        private System.Windows.Forms.Label m_labelInFPSName;
-        private System.Windows.Forms.Label m_labelInFPS;
-        private System.Windows.Forms.Label m_labelOutFPSName;
-        private System.Windows.Forms.Label m_labelOutFPS;
-        private System.Windows.Forms.Label m_labelResolutionName;
-        private System.Windows.Forms.Label m_labelResolution;
+        private System.Windows.Forms.Label labelLatencyName;
+        private System.Windows.Forms.Label labelLatency;
+        private System.Windows.Forms.Label labelInFPSName;
+        private System.Windows.Forms.Label labelInFPS;
+        private System.Windows.Forms.Label labelOutFPSName;
+        private System.Windows.Forms.Label labelOutFPS;
+        private System.Windows.Forms.Label labelResolutionName;
+        private System.Windows.Forms.Label labelResolution;
 
         public FormBackdoor()
         {
@@ -24,22 +24,22 @@ namespace DalteLio
 
         public void UpdateLatency(long ms)
         {
-            m_labelLatency.Text = ms.ToString() + " ms";
+            labelLatency.Text = ms.ToString() + " ms";
         }
 
         public void UpdateInFPS(float fps)
         {
-            m_labelInFPS.Text = fps.ToString("0.0");
+            labelInFPS.Text = fps.ToString("0.0");
         }
 
         public void UpdateOutFPS(float fps)
         {
-            m_labelOutFPS.Text = fps.ToString("0.0");
+            labelOutFPS.Text = fps.ToString("0.0");
         }
 
         public void UpdateCurrentReolution(int width, int height)
         {
-            m_labelResolution.Text = width.ToString() + " x " + height.ToString();
+            labelResolution.Text = width.ToString() + " x " + height.ToString();
         }
 
         private void OnBackdoorClosing(object sender, FormClosingEventArgs e)
@@ -63,92 +63,92 @@ namespace DalteLio
 
         private void InitializeComponent()
         {
-            this.m_labelLatencyName = new System.Windows.Forms.Label();
-            this.m_labelLatency = new System.Windows.Forms.Label();
-            this.m_labelInFPSName = new System.Windows.Forms.Label();
-            this.m_labelInFPS = new System.Windows.Forms.Label();
-            this.m_labelOutFPSName = new System.Windows.Forms.Label();
-            this.m_labelOutFPS = new System.Windows.Forms.Label();
-            this.m_labelResolutionName = new System.Windows.Forms.Label();
-            this.m_labelResolution = new System.Windows.Forms.Label();
+            this.labelLatencyName = new System.Windows.Forms.Label();
+            this.labelLatency = new System.Windows.Forms.Label();
+            this.labelInFPSName = new System.Windows.Forms.Label();
+            this.labelInFPS = new System.Windows.Forms.Label();
+            this.labelOutFPSName = new System.Windows.Forms.Label();
+            this.labelOutFPS = new System.Windows.Forms.Label();
+            this.labelResolutionName = new System.Windows.Forms.Label();
+            this.labelResolution = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
-            // m_labelLatencyName
+            // labelLatencyName
             // 
-            this.m_labelLatencyName.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelLatencyName.Location = new System.Drawing.Point(15, 15);
-            this.m_labelLatencyName.Name = "m_labelLatencyName";
-            this.m_labelLatencyName.Size = new System.Drawing.Size(130, 20);
-            this.m_labelLatencyName.Text = "Latency";
+            this.labelLatencyName.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelLatencyName.Location = new System.Drawing.Point(15, 15);
+            this.labelLatencyName.Name = "labelLatencyName";
+            this.labelLatencyName.Size = new System.Drawing.Size(130, 20);
+            this.labelLatencyName.Text = "Latency";
             // 
-            // m_labelLatency
+            // labelLatency
             // 
-            this.m_labelLatency.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelLatency.Location = new System.Drawing.Point(150, 15);
-            this.m_labelLatency.Name = "m_labelLatency";
-            this.m_labelLatency.Size = new System.Drawing.Size(120, 20);
-            this.m_labelLatency.Text = "-";
+            this.labelLatency.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelLatency.Location = new System.Drawing.Point(150, 15);
+            this.labelLatency.Name = "labelLatency";
+            this.labelLatency.Size = new System.Drawing.Size(120, 20);
+            this.labelLatency.Text = "-";
             // 
-            // m_labelInFPSName
+            // labelInFPSName
             // 
-            this.m_labelInFPSName.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelInFPSName.Location = new System.Drawing.Point(15, 40);
-            this.m_labelInFPSName.Name = "m_labelInFPSName";
-            this.m_labelInFPSName.Size = new System.Drawing.Size(130, 20);
-            this.m_labelInFPSName.Text = "Input FPS";
+            this.labelInFPSName.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelInFPSName.Location = new System.Drawing.Point(15, 40);
+            this.labelInFPSName.Name = "labelInFPSName";
+            this.labelInFPSName.Size = new System.Drawing.Size(130, 20);
+            this.labelInFPSName.Text = "Input FPS";
             // 
-            // m_labelInFPS
+            // labelInFPS
             // 
-            this.m_labelInFPS.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelInFPS.Location = new System.Drawing.Point(150, 40);
-            this.m_labelInFPS.Name = "m_labelInFPS";
-            this.m_labelInFPS.Size = new System.Drawing.Size(120, 20);
-            this.m_labelInFPS.Text = "-";
+            this.labelInFPS.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelInFPS.Location = new System.Drawing.Point(150, 40);
+            this.labelInFPS.Name = "labelInFPS";
+            this.labelInFPS.Size = new System.Drawing.Size(120, 20);
+            this.labelInFPS.Text = "-";
             // 
-            // m_labelOutFPSName
+            // labelOutFPSName
             // 
-            this.m_labelOutFPSName.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelOutFPSName.Location = new System.Drawing.Point(15, 65);
-            this.m_labelOutFPSName.Name = "m_labelOutFPSName";
-            this.m_labelOutFPSName.Size = new System.Drawing.Size(130, 20);
-            this.m_labelOutFPSName.Text = "Output FPS";
+            this.labelOutFPSName.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelOutFPSName.Location = new System.Drawing.Point(15, 65);
+            this.labelOutFPSName.Name = "labelOutFPSName";
+            this.labelOutFPSName.Size = new System.Drawing.Size(130, 20);
+            this.labelOutFPSName.Text = "Output FPS";
             // 
-            // m_labelOutFPS
+            // labelOutFPS
             // 
-            this.m_labelOutFPS.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelOutFPS.Location = new System.Drawing.Point(150, 65);
-            this.m_labelOutFPS.Name = "m_labelOutFPS";
-            this.m_labelOutFPS.Size = new System.Drawing.Size(120, 20);
-            this.m_labelOutFPS.Text = "-";
+            this.labelOutFPS.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelOutFPS.Location = new System.Drawing.Point(150, 65);
+            this.labelOutFPS.Name = "labelOutFPS";
+            this.labelOutFPS.Size = new System.Drawing.Size(120, 20);
+            this.labelOutFPS.Text = "-";
             // 
-            // m_labelResolutionName
+            // labelResolutionName
             // 
-            this.m_labelResolutionName.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelResolutionName.Location = new System.Drawing.Point(15, 90);
-            this.m_labelResolutionName.Name = "m_labelResolutionName";
-            this.m_labelResolutionName.Size = new System.Drawing.Size(130, 20);
-            this.m_labelResolutionName.Text = "Output resolution";
+            this.labelResolutionName.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelResolutionName.Location = new System.Drawing.Point(15, 90);
+            this.labelResolutionName.Name = "labelResolutionName";
+            this.labelResolutionName.Size = new System.Drawing.Size(130, 20);
+            this.labelResolutionName.Text = "Output resolution";
             // 
-            // m_labelResolution
+            // labelResolution
             // 
-            this.m_labelResolution.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelResolution.Location = new System.Drawing.Point(150, 90);
-            this.m_labelResolution.Name = "m_labelResolution";
-            this.m_labelResolution.Size = new System.Drawing.Size(120, 20);
-            this.m_labelResolution.Text = "-";
+            this.labelResolution.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelResolution.Location = new System.Drawing.Point(150, 90);
+            this.labelResolution.Name = "labelResolution";
+            this.labelResolution.Size = new System.Drawing.Size(120, 20);
+            this.labelResolution.Text = "-";
             // 
             // FormBackdoor
             // 
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(39)))), ((int)(((byte)(40)))), ((int)(((byte)(45)))));
             this.ClientSize = new System.Drawing.Size(285, 125);
-            this.Controls.Add(this.m_labelResolution);
-            this.Controls.Add(this.m_labelResolutionName);
-            this.Controls.Add(this.m_labelOutFPS);
-            this.Controls.Add(this.m_labelOutFPSName);
-            this.Controls.Add(this.m_labelInFPS);
-            this.Controls.Add(this.m_labelInFPSName);
-            this.Controls.Add(this.m_labelLatency);
-            this.Controls.Add(this.m_labelLatencyName);
+            this.Controls.Add(this.labelResolution);
+            this.Controls.Add(this.labelResolutionName);
+            this.Controls.Add(this.labelOutFPS);
+            this.Controls.Add(this.labelOutFPSName);
+            this.Controls.Add(this.labelInFPS);
+            this.Controls.Add(this.labelInFPSName);
+            this.Controls.Add(this.labelLatency);
+            this.Controls.Add(this.labelLatencyName);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.Name = "FormBackdoor";
             this.ShowInTaskbar = false;

@@ -10,22 +10,22 @@ namespace DalteLio
         private string m_link = "";
 
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label m_labelText;
-        private System.Windows.Forms.LinkLabel m_linkLabelPage;
-        private RoundedButton.RoundedButton m_roundedButtonOK;
+        private System.Windows.Forms.Label labelText;
+        private System.Windows.Forms.LinkLabel linkLabelPage;
+        private RoundedButton.RoundedButton roundedButtonOK;
 
         public FormLatestNotify(string link, string text, string ok, string link_text, string font)
         {
             m_link = link;
             InitializeComponent();
 
-            m_labelText.Text = text;
-            m_linkLabelPage.Text = link_text;
-            m_roundedButtonOK.Text = ok;
-            m_labelText.Font = new Font(font, 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            m_linkLabelPage.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            m_roundedButtonOK.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            m_linkLabelPage.Left = (this.ClientSize.Width - m_linkLabelPage.Width) / 2;
+            labelText.Text = text;
+            linkLabelPage.Text = link_text;
+            roundedButtonOK.Text = ok;
+            labelText.Font = new Font(font, 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            linkLabelPage.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            roundedButtonOK.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            linkLabelPage.Left = (this.ClientSize.Width - linkLabelPage.Width) / 2;
         }
 
         public void SetParentFormCenter(int x, int y)
@@ -55,12 +55,12 @@ namespace DalteLio
 
         private void OnMouseEnterOK(object sender, EventArgs e)
         {
-            m_roundedButtonOK.ForeColor = Color.Black;
+            roundedButtonOK.ForeColor = Color.Black;
         }
 
         private void OnMouseLeaveOK(object sender, EventArgs e)
         {
-            m_roundedButtonOK.ForeColor = Color.White;
+            roundedButtonOK.ForeColor = Color.White;
         }
 
         protected override void Dispose(bool disposing)
@@ -74,61 +74,61 @@ namespace DalteLio
 
         private void InitializeComponent()
         {
-            this.m_labelText = new System.Windows.Forms.Label();
-            this.m_linkLabelPage = new System.Windows.Forms.LinkLabel();
-            this.m_roundedButtonOK = new RoundedButton.RoundedButton();
+            this.labelText = new System.Windows.Forms.Label();
+            this.linkLabelPage = new System.Windows.Forms.LinkLabel();
+            this.roundedButtonOK = new RoundedButton.RoundedButton();
             this.SuspendLayout();
             // 
-            // m_labelText
+            // labelText
             // 
-            this.m_labelText.BackColor = System.Drawing.Color.Transparent;
-            this.m_labelText.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelText.Location = new System.Drawing.Point(15, 20);
-            this.m_labelText.Name = "m_labelText";
-            this.m_labelText.Size = new System.Drawing.Size(330, 55);
-            this.m_labelText.TabIndex = 2;
-            this.m_labelText.Text = "Studio is up to date.";
-            this.m_labelText.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelText.BackColor = System.Drawing.Color.Transparent;
+            this.labelText.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelText.Location = new System.Drawing.Point(15, 20);
+            this.labelText.Name = "labelText";
+            this.labelText.Size = new System.Drawing.Size(330, 55);
+            this.labelText.TabIndex = 2;
+            this.labelText.Text = "Studio is up to date.";
+            this.labelText.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // m_linkLabelPage
+            // linkLabelPage
             // 
-            this.m_linkLabelPage.AutoSize = true;
-            this.m_linkLabelPage.BackColor = System.Drawing.Color.Transparent;
-            this.m_linkLabelPage.LinkColor = System.Drawing.Color.DeepSkyBlue;
-            this.m_linkLabelPage.Location = new System.Drawing.Point(130, 80);
-            this.m_linkLabelPage.Name = "m_linkLabelPage";
-            this.m_linkLabelPage.Padding = new System.Windows.Forms.Padding(0, 0, 4, 0);
-            this.m_linkLabelPage.TabIndex = 1;
-            this.m_linkLabelPage.TabStop = true;
-            this.m_linkLabelPage.Text = "Download page";
-            this.m_linkLabelPage.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnLinkClicked);
+            this.linkLabelPage.AutoSize = true;
+            this.linkLabelPage.BackColor = System.Drawing.Color.Transparent;
+            this.linkLabelPage.LinkColor = System.Drawing.Color.DeepSkyBlue;
+            this.linkLabelPage.Location = new System.Drawing.Point(130, 80);
+            this.linkLabelPage.Name = "linkLabelPage";
+            this.linkLabelPage.Padding = new System.Windows.Forms.Padding(0, 0, 4, 0);
+            this.linkLabelPage.TabIndex = 1;
+            this.linkLabelPage.TabStop = true;
+            this.linkLabelPage.Text = "Download page";
+            this.linkLabelPage.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnLinkClicked);
             // 
-            // m_roundedButtonOK
+            // roundedButtonOK
             // 
-            this.m_roundedButtonOK.BackColor = System.Drawing.Color.Black;
-            this.m_roundedButtonOK.FlatAppearance.BorderColor = System.Drawing.Color.White;
-            this.m_roundedButtonOK.FlatAppearance.BorderSize = 2;
-            this.m_roundedButtonOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.White;
-            this.m_roundedButtonOK.FlatAppearance.MouseOverBackColor = System.Drawing.Color.White;
-            this.m_roundedButtonOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.m_roundedButtonOK.ForeColor = System.Drawing.Color.White;
-            this.m_roundedButtonOK.Location = new System.Drawing.Point(120, 115);
-            this.m_roundedButtonOK.Name = "m_roundedButtonOK";
-            this.m_roundedButtonOK.Size = new System.Drawing.Size(120, 30);
-            this.m_roundedButtonOK.TabIndex = 0;
-            this.m_roundedButtonOK.Text = "OK";
-            this.m_roundedButtonOK.UseVisualStyleBackColor = false;
-            this.m_roundedButtonOK.Click += new System.EventHandler(this.roundedButtonOK_Click);
-            this.m_roundedButtonOK.MouseEnter += new System.EventHandler(this.OnMouseEnterOK);
-            this.m_roundedButtonOK.MouseLeave += new System.EventHandler(this.OnMouseLeaveOK);
+            this.roundedButtonOK.BackColor = System.Drawing.Color.Black;
+            this.roundedButtonOK.FlatAppearance.BorderColor = System.Drawing.Color.White;
+            this.roundedButtonOK.FlatAppearance.BorderSize = 2;
+            this.roundedButtonOK.FlatAppearance.MouseDownBackColor = System.Drawing.Color.White;
+            this.roundedButtonOK.FlatAppearance.MouseOverBackColor = System.Drawing.Color.White;
+            this.roundedButtonOK.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.roundedButtonOK.ForeColor = System.Drawing.Color.White;
+            this.roundedButtonOK.Location = new System.Drawing.Point(120, 115);
+            this.roundedButtonOK.Name = "roundedButtonOK";
+            this.roundedButtonOK.Size = new System.Drawing.Size(120, 30);
+            this.roundedButtonOK.TabIndex = 0;
+            this.roundedButtonOK.Text = "OK";
+            this.roundedButtonOK.UseVisualStyleBackColor = false;
+            this.roundedButtonOK.Click += new System.EventHandler(this.roundedButtonOK_Click);
+            this.roundedButtonOK.MouseEnter += new System.EventHandler(this.OnMouseEnterOK);
+            this.roundedButtonOK.MouseLeave += new System.EventHandler(this.OnMouseLeaveOK);
             // 
             // FormLatestNotify
             // 
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(39)))), ((int)(((byte)(40)))), ((int)(((byte)(45)))));
             this.ClientSize = new System.Drawing.Size(360, 160);
-            this.Controls.Add(this.m_roundedButtonOK);
-            this.Controls.Add(this.m_linkLabelPage);
-            this.Controls.Add(this.m_labelText);
+            this.Controls.Add(this.roundedButtonOK);
+            this.Controls.Add(this.linkLabelPage);
+            this.Controls.Add(this.labelText);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "FormLatestNotify";
             this.ShowIcon = false;

@@ -8,30 +8,30 @@ namespace DalteLio
     public class FormUpdateNotify : Form
     {
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label m_labelText;
-        private System.Windows.Forms.CheckBox m_checkBoxNoAsk;
-        private RoundedButton.RoundedButton m_roundedButtonUpdate;
-        private RoundedButton.RoundedButton m_roundedButtonCancel;
+        private System.Windows.Forms.Label labelText;
+        private System.Windows.Forms.CheckBox checkBoxNoAsk;
+        private RoundedButton.RoundedButton roundedButtonUpdate;
+        private RoundedButton.RoundedButton roundedButtonCancel;
 
         public FormUpdateNotify(string text, string no_ask, string update, string cancel, string font)
         {
             InitializeComponent();
 
-            m_labelText.Text = text;
-            m_checkBoxNoAsk.Text = no_ask;
-            m_roundedButtonUpdate.Text = update;
-            m_roundedButtonCancel.Text = cancel;
-            m_labelText.Font = new Font(font, 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            m_checkBoxNoAsk.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            m_roundedButtonUpdate.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            m_roundedButtonCancel.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            labelText.Text = text;
+            checkBoxNoAsk.Text = no_ask;
+            roundedButtonUpdate.Text = update;
+            roundedButtonCancel.Text = cancel;
+            labelText.Font = new Font(font, 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            checkBoxNoAsk.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            roundedButtonUpdate.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            roundedButtonCancel.Font = new Font(font, 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
         }
 
         public bool DontShowAgain
         {
             get
             {
-                return m_checkBoxNoAsk.Checked;
+                return checkBoxNoAsk.Checked;
             }
         }
 
@@ -79,80 +79,80 @@ namespace DalteLio
 
         private void InitializeComponent()
         {
-            this.m_labelText = new System.Windows.Forms.Label();
-            this.m_checkBoxNoAsk = new System.Windows.Forms.CheckBox();
-            this.m_roundedButtonUpdate = new RoundedButton.RoundedButton();
-            this.m_roundedButtonCancel = new RoundedButton.RoundedButton();
+            this.labelText = new System.Windows.Forms.Label();
+            this.checkBoxNoAsk = new System.Windows.Forms.CheckBox();
+            this.roundedButtonUpdate = new RoundedButton.RoundedButton();
+            this.roundedButtonCancel = new RoundedButton.RoundedButton();
             this.SuspendLayout();
             // 
-            // m_labelText
+            // labelText
             // 
-            this.m_labelText.BackColor = System.Drawing.Color.Transparent;
-            this.m_labelText.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_labelText.Location = new System.Drawing.Point(15, 20);
-            this.m_labelText.Name = "m_labelText";
-            this.m_labelText.Size = new System.Drawing.Size(410, 60);
-            this.m_labelText.TabIndex = 0;
-            this.m_labelText.Text = "Latest version of studio is available now.";
-            this.m_labelText.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelText.BackColor = System.Drawing.Color.Transparent;
+            this.labelText.ForeColor = System.Drawing.SystemColors.Control;
+            this.labelText.Location = new System.Drawing.Point(15, 20);
+            this.labelText.Name = "labelText";
+            this.labelText.Size = new System.Drawing.Size(410, 60);
+            this.labelText.TabIndex = 0;
+            this.labelText.Text = "Latest version of studio is available now.";
+            this.labelText.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // m_checkBoxNoAsk
+            // checkBoxNoAsk
             // 
-            this.m_checkBoxNoAsk.BackColor = System.Drawing.Color.Transparent;
-            this.m_checkBoxNoAsk.ForeColor = System.Drawing.SystemColors.Control;
-            this.m_checkBoxNoAsk.Location = new System.Drawing.Point(30, 90);
-            this.m_checkBoxNoAsk.Name = "m_checkBoxNoAsk";
-            this.m_checkBoxNoAsk.Size = new System.Drawing.Size(380, 24);
-            this.m_checkBoxNoAsk.TabIndex = 1;
-            this.m_checkBoxNoAsk.Text = "Don't show again.";
-            this.m_checkBoxNoAsk.UseVisualStyleBackColor = false;
+            this.checkBoxNoAsk.BackColor = System.Drawing.Color.Transparent;
+            this.checkBoxNoAsk.ForeColor = System.Drawing.SystemColors.Control;
+            this.checkBoxNoAsk.Location = new System.Drawing.Point(30, 90);
+            this.checkBoxNoAsk.Name = "checkBoxNoAsk";
+            this.checkBoxNoAsk.Size = new System.Drawing.Size(380, 24);
+            this.checkBoxNoAsk.TabIndex = 1;
+            this.checkBoxNoAsk.Text = "Don't show again.";
+            this.checkBoxNoAsk.UseVisualStyleBackColor = false;
             // 
-            // m_roundedButtonUpdate
+            // roundedButtonUpdate
             // 
-            this.m_roundedButtonUpdate.BackColor = System.Drawing.Color.Black;
-            this.m_roundedButtonUpdate.FlatAppearance.BorderColor = System.Drawing.Color.White;
-            this.m_roundedButtonUpdate.FlatAppearance.BorderSize = 2;
-            this.m_roundedButtonUpdate.FlatAppearance.MouseDownBackColor = System.Drawing.Color.White;
-            this.m_roundedButtonUpdate.FlatAppearance.MouseOverBackColor = System.Drawing.Color.White;
-            this.m_roundedButtonUpdate.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.m_roundedButtonUpdate.ForeColor = System.Drawing.Color.White;
-            this.m_roundedButtonUpdate.Location = new System.Drawing.Point(80, 130);
-            this.m_roundedButtonUpdate.Name = "m_roundedButtonUpdate";
-            this.m_roundedButtonUpdate.Size = new System.Drawing.Size(130, 30);
-            this.m_roundedButtonUpdate.TabIndex = 2;
-            this.m_roundedButtonUpdate.Text = "Update now";
-            this.m_roundedButtonUpdate.UseVisualStyleBackColor = false;
-            this.m_roundedButtonUpdate.Click += new System.EventHandler(this.roundedButtonUpdate_Click);
-            this.m_roundedButtonUpdate.MouseEnter += new System.EventHandler(this.OnMouseEnterButton);
-            this.m_roundedButtonUpdate.MouseLeave += new System.EventHandler(this.OnMouseLeaveButton);
+            this.roundedButtonUpdate.BackColor = System.Drawing.Color.Black;
+            this.roundedButtonUpdate.FlatAppearance.BorderColor = System.Drawing.Color.White;
+            this.roundedButtonUpdate.FlatAppearance.BorderSize = 2;
+            this.roundedButtonUpdate.FlatAppearance.MouseDownBackColor = System.Drawing.Color.White;
+            this.roundedButtonUpdate.FlatAppearance.MouseOverBackColor = System.Drawing.Color.White;
+            this.roundedButtonUpdate.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.roundedButtonUpdate.ForeColor = System.Drawing.Color.White;
+            this.roundedButtonUpdate.Location = new System.Drawing.Point(80, 130);
+            this.roundedButtonUpdate.Name = "roundedButtonUpdate";
+            this.roundedButtonUpdate.Size = new System.Drawing.Size(130, 30);
+            this.roundedButtonUpdate.TabIndex = 2;
+            this.roundedButtonUpdate.Text = "Update now";
+            this.roundedButtonUpdate.UseVisualStyleBackColor = false;
+            this.roundedButtonUpdate.Click += new System.EventHandler(this.roundedButtonUpdate_Click);
+            this.roundedButtonUpdate.MouseEnter += new System.EventHandler(this.OnMouseEnterButton);
+            this.roundedButtonUpdate.MouseLeave += new System.EventHandler(this.OnMouseLeaveButton);
             // 
-            // m_roundedButtonCancel
+            // roundedButtonCancel
             // 
-            this.m_roundedButtonCancel.BackColor = System.Drawing.Color.Black;
-            this.m_roundedButtonCancel.FlatAppearance.BorderColor = System.Drawing.Color.White;
-            this.m_roundedButtonCancel.FlatAppearance.BorderSize = 2;
-            this.m_roundedButtonCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.White;
-            this.m_roundedButtonCancel.FlatAppearance.MouseOverBackColor = System.Drawing.Color.White;
-            this.m_roundedButtonCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.m_roundedButtonCancel.ForeColor = System.Drawing.Color.White;
-            this.m_roundedButtonCancel.Location = new System.Drawing.Point(230, 130);
-            this.m_roundedButtonCancel.Name = "m_roundedButtonCancel";
-            this.m_roundedButtonCancel.Size = new System.Drawing.Size(130, 30);
-            this.m_roundedButtonCancel.TabIndex = 3;
-            this.m_roundedButtonCancel.Text = "Cancel";
-            this.m_roundedButtonCancel.UseVisualStyleBackColor = false;
-            this.m_roundedButtonCancel.Click += new System.EventHandler(this.roundedButtonCancel_Click);
-            this.m_roundedButtonCancel.MouseEnter += new System.EventHandler(this.OnMouseEnterButton);
-            this.m_roundedButtonCancel.MouseLeave += new System.EventHandler(this.OnMouseLeaveButton);
+            this.roundedButtonCancel.BackColor = System.Drawing.Color.Black;
+            this.roundedButtonCancel.FlatAppearance.BorderColor = System.Drawing.Color.White;
+            this.roundedButtonCancel.FlatAppearance.BorderSize = 2;
+            this.roundedButtonCancel.FlatAppearance.MouseDownBackColor = System.Drawing.Color.White;
+            this.roundedButtonCancel.FlatAppearance.MouseOverBackColor = System.Drawing.Color.White;
+            this.roundedButtonCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.roundedButtonCancel.ForeColor = System.Drawing.Color.White;
+            this.roundedButtonCancel.Location = new System.Drawing.Point(230, 130);
+            this.roundedButtonCancel.Name = "roundedButtonCancel";
+            this.roundedButtonCancel.Size = new System.Drawing.Size(130, 30);
+            this.roundedButtonCancel.TabIndex = 3;
+            this.roundedButtonCancel.Text = "Cancel";
+            this.roundedButtonCancel.UseVisualStyleBackColor = false;
+            this.roundedButtonCancel.Click += new System.EventHandler(this.roundedButtonCancel_Click);
+            this.roundedButtonCancel.MouseEnter += new System.EventHandler(this.OnMouseEnterButton);
+            this.roundedButtonCancel.MouseLeave += new System.EventHandler(this.OnMouseLeaveButton);
             // 
             // FormUpdateNotify
             // 
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(39)))), ((int)(((byte)(40)))), ((int)(((byte)(45)))));
             this.ClientSize = new System.Drawing.Size(440, 175);
-            this.Controls.Add(this.m_roundedButtonCancel);
-            this.Controls.Add(this.m_roundedButtonUpdate);
-            this.Controls.Add(this.m_checkBoxNoAsk);
-            this.Controls.Add(this.m_labelText);
+            this.Controls.Add(this.roundedButtonCancel);
+            this.Controls.Add(this.roundedButtonUpdate);
+            this.Controls.Add(this.checkBoxNoAsk);
+            this.Controls.Add(this.labelText);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "FormUpdateNotify";
             this.ShowIcon = false;

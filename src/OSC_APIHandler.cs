@@ -12,17 +12,13 @@ namespace DalteLio
     /// </summary>
     public class OSC_APIHandler
     {
-        private const int m_timeout_ms = 5000;
+        private const int c_timeout_ms = 5000;
 
         private bool m_has_new_version = false;
         private bool m_has_new_fw_version = false;
         private string m_download_page_link = "";
         private string m_studio_download_link = "";
         private string m_fw_download_link = "";
-
-        public OSC_APIHandler()
-        {
-        }
 
         /// <summary>
         /// Reads the latest-version JSON at update_link and compares its versions with the given
@@ -40,8 +36,8 @@ namespace DalteLio
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(update_link);
                 request.Method = "GET";
-                request.Timeout = m_timeout_ms;
-                request.ReadWriteTimeout = m_timeout_ms;
+                request.Timeout = c_timeout_ms;
+                request.ReadWriteTimeout = c_timeout_ms;
 
                 string text;
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
@@ -154,8 +150,8 @@ namespace DalteLio
                 request.Method = "POST";
                 request.ContentType = "application/json;charset=utf-8";
                 request.Accept = "application/json";
-                request.Timeout = m_timeout_ms;
-                request.ReadWriteTimeout = m_timeout_ms;
+                request.Timeout = c_timeout_ms;
+                request.ReadWriteTimeout = c_timeout_ms;
                 request.ContentLength = body.Length;
                 using (Stream stream = request.GetRequestStream())
                 {

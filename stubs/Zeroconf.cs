@@ -27,12 +27,8 @@ namespace Zeroconf
         private const int TypePtr = 12;
         private const int TypeSrv = 33;
 
-        public static async Task<IReadOnlyList<IZeroconfHost>> ResolveAsync(string protocol, TimeSpan scanTime = default)
+        public static async Task<IReadOnlyList<IZeroconfHost>> ResolveAsync(string protocol)
         {
-            if (scanTime == default)
-            {
-                scanTime = TimeSpan.FromSeconds(2);
-            }
             string service = Normalize(protocol);
 
             // name -> target names, per record type
@@ -45,9 +41,17 @@ namespace Zeroconf
                 client.MulticastLoopback = true;
                 client.Client.SetSocketOption(SocketOptionLevel.IP, SocketOptionName.MulticastTimeToLive, 255);
                 byte[] query = BuildQuery(service);
-                await client.SendAsync(query, query.Length, new IPEndPoint(System.Net.IPAddress.Parse("224.0.0.251"), 5353));
+                try
+                {
+                    await client.SendAsync(query, query.Length, new IPEndPoint(System.Net.IPAddress.Parse("224.0.0.251"), 5353));
+                }
+                catch (SocketException)
+                {
+                    // no route for multicast: no host can answer
+                    return new List<IZeroconfHost>();
+                }
 
-                DateTime end = DateTime.UtcNow + scanTime;
+                DateTime end = DateTime.UtcNow + TimeSpan.FromSeconds(2);
                 while (true)
                 {
                     TimeSpan left = end - DateTime.UtcNow;

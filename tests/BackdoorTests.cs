@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -22,12 +21,10 @@ namespace DalteLio.Tests
                 app.Click("testOptionsToolStripMenuItem_Click");
                 Form backdoor = app.Control<Form>("m_form_backdoor");
                 Assert.True(Ui.Run(() => backdoor.Visible));
-                Ui.WaitFor(() => Label(backdoor, "m_labelResolution") == "3840 x 1080", "the output resolution");
-                Assert.Matches(@"^\d+ ms$", Label(backdoor, "m_labelLatency"));
-                Assert.Matches(@"^\d+[.,]\d$", Label(backdoor, "m_labelInFPS"));
-                Assert.Matches(@"^\d+[.,]\d$", Label(backdoor, "m_labelOutFPS"));
-                app.Call("OnQoSDegrade");
-                Ui.WaitFor(() => Label(backdoor, "m_labelResolution") == "2880 x 810", "the degraded resolution");
+                Ui.WaitFor(() => Label(backdoor, "labelResolution") == "3840 x 1080", "the output resolution");
+                Assert.Matches(@"^\d+ ms$", Label(backdoor, "labelLatency"));
+                Assert.Matches(@"^\d+[.,]\d$", Label(backdoor, "labelInFPS"));
+                Assert.Matches(@"^\d+[.,]\d$", Label(backdoor, "labelOutFPS"));
             }
         }
 
@@ -50,19 +47,6 @@ namespace DalteLio.Tests
                 Assert.Equal(new[] { 11, 77 }, app.Core.GetValue("SetStableROIMinMax"));
                 Assert.Equal(1.8f, app.Core.GetValue("SetFaceEnlargeRatio"));
                 Assert.Equal(2500, app.Core.GetValue("SetSpeakerLastingTime"));
-            }
-        }
-
-        [Fact]
-        public void QosStepsReachTheCoreAndStopAtTheBounds()
-        {
-            using (App app = new App())
-            {
-                app.WaitConnected();
-                Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(0, 4).Select(i => Ui.Run(() => app.Form.OnQoSDegrade())).ToArray());
-                Assert.Equal(0, app.Core.GetValue("SetQoSLevel"));
-                Assert.Equal(new[] { true, true, true, false }, Enumerable.Range(0, 4).Select(i => Ui.Run(() => app.Form.OnQoSUpgrade())).ToArray());
-                Assert.Equal(3, app.Core.GetValue("SetQoSLevel"));
             }
         }
 

@@ -93,7 +93,7 @@ namespace DalteLio.Tests
         public void LanConnectsToTheDirectModeCamera()
         {
             using (LanCamera camera = new LanCamera("Direct", "127.0.0.2"))
-            using (App app = new App("", c => { c["direct_mode_camera_ip"] = "127.0.0.2"; c["camera_name"] = new Newtonsoft.Json.Linq.JArray("none"); }))
+            using (App app = new App("", c => { c["direct_mode_camera_ip"] = "127.0.0.2"; }))
             {
                 app.WaitConnected();
                 app.Click("LANToolStripMenuItem_Click");
@@ -126,11 +126,26 @@ namespace DalteLio.Tests
         [Fact]
         public void LanWithoutCamerasSaysNoneWasFound()
         {
-            using (App app = new App("attached=0", c => { c["direct_mode_camera_ip"] = "127.0.0.9"; }))
+            // A direct-mode address that cannot be pinged (a host name) counts as no answer.
+            using (App app = new App("attached=0", c => { c["direct_mode_camera_ip"] = "camera.invalid"; }))
             {
                 app.Click("LANToolStripMenuItem_Click");
                 Ui.WaitFor(() => app.Visible("panelGeneralEntry"), "the general entry");
                 Assert.Equal("Cannot find camera", Ui.Run(() => app.Control<Control>("flowLayoutPanelMDNS").Controls[0].Text));
+            }
+        }
+
+        [Fact]
+        public void LanSearchOverAConnectedCameraThatFindsNoneEndsDisconnected()
+        {
+            using (App app = new App("", c => { c["direct_mode_camera_ip"] = "127.0.0.9"; }))
+            {
+                app.WaitConnected();
+                app.Click("LANToolStripMenuItem_Click");
+                Ui.WaitFor(() => app.Visible("panelGeneralEntry") && app.Control<Control>("flowLayoutPanelMDNS").Controls[0].Text == "Cannot find camera", "the general entry");
+                Assert.False(Ui.Run(() => Control.FromHandle(app.Control<IntPtr>("m_mainHwnd")).Visible));
+                Assert.False(Ui.Run(() => app.Control<Control>("panelEffectContent").Enabled));
+                Assert.False(Ui.Run(() => app.Control<ToolStripMenuItem>("DisconnectToolStripMenuItem").Enabled));
             }
         }
 

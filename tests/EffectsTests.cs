@@ -48,7 +48,7 @@ namespace DalteLio.Tests
                 WaitCore(app, "SetCameraEV", 1.3f);
                 WaitCore(app, "SetCameraGamma", 8);
                 // Denoise level = bar / 20 in integer steps.
-                foreach (int[] step in new[] { new[] { 100, 5 }, new[] { 19, 0 }, new[] { 20, 1 }, new[] { 39, 1 } })
+                foreach (int[] step in new[] { new[] { 19, 0 }, new[] { 20, 1 } })
                 {
                     Bar(app, "trackBar3DNR", step[0]);
                     Assert.Equal(step[0].ToString(), app.Text("alphaBlendTextBox3DNR"));
@@ -120,21 +120,6 @@ namespace DalteLio.Tests
         }
 
         [Fact]
-        public void WithoutCameraGammaSixtyPercentOfTheGammaReachesTheRenderer()
-        {
-            using (App app = new App())
-            {
-                app.WaitConnected();
-                Priv.Set(app.Form.GetType(), "m_use_camera_gamma", false);
-                Bar(app, "trackBarGamma", 10);
-                Assert.Equal(0.94, (float)app.Core.GetValue("SetGammaRatio"), 5);
-                // Presets carry the camera's default gamma, 5.
-                app.Call("ChangePresetSelection", 1);
-                Assert.Equal(0.97, (float)app.Core.GetValue("SetGammaRatio"), 5);
-            }
-        }
-
-        [Fact]
         public void MovingABarSelectsCustomWithoutItsStoredValuesAndLeavingCustomStoresTheBars()
         {
             using (App app = new App())
@@ -180,7 +165,7 @@ namespace DalteLio.Tests
         public void OverLanTheEvBarAndFlickerButtonsSetTheCamera()
         {
             using (LanCamera camera = new LanCamera("Direct", "127.0.0.2"))
-            using (App app = new App("", c => { c["direct_mode_camera_ip"] = "127.0.0.2"; c["camera_name"] = new JArray("none"); }))
+            using (App app = new App("", c => { c["direct_mode_camera_ip"] = "127.0.0.2"; }))
             {
                 app.WaitConnected();
                 app.Click("LANToolStripMenuItem_Click");

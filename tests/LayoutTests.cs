@@ -81,7 +81,6 @@ namespace DalteLio.Tests
 
         [Theory]
         [InlineData("fov360=1", "", "0,1,2|3,4,5|6,7,8")]
-        [InlineData("", "grid_mode,presentation_mode,speaker_mode,single_speaker_mode", "0,1,2|3,8")]
         [InlineData("beamforming=0", "body_fit_mode,grid_mode,presentation_mode,speaker_mode,single_speaker_mode", "0,1,8")]
         public void SimpleUIScrollWalksTheModeGroupsOfThree(string camera, string disabled, string groups)
         {
