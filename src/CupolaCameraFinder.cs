@@ -15,9 +15,11 @@ namespace DalteLio
         public bool TryPingDirectModeCamera(string direct_mode_ip)
         {
             IPAddress ip = IPAddress.Parse(direct_mode_ip);
-            Ping ping_sender = new Ping();
-            PingReply reply = ping_sender.Send(ip, 1000);
-            ping_sender.Dispose();
+            PingReply reply;
+            using (Ping ping_sender = new Ping())
+            {
+                reply = ping_sender.Send(ip, 1000);
+            }
             if(reply.Status != IPStatus.Success)
             {
                 return false;

@@ -734,9 +734,8 @@ namespace DalteLio {
             if (m_preset_list != null)
             {
                 // Localized names replace preset names by position. Presets beyond the localized
-                // list keep their JSON name. With no localized list, the array holds one null
-                // element, so the first item added is null.
-                string[] presets = new string[1];
+                // list, or all of them when there is no localized list, keep their JSON name.
+                string[] presets = new string[0];
                 if ((object)m_localized_strings.presets_name != null)
                     presets = ((IEnumerable<JToken>)m_localized_strings.presets_name).Select(jv => (string)jv).ToArray();
 
@@ -764,6 +763,7 @@ namespace DalteLio {
                 // The saved preset id defaults to 0. It is applied later through BeginInvoke, once
                 // the combo box has its items.
                 int load_focus_preset_id = (int)rk.GetValue("focus_preset_id", 0);
+                rk.Close();
                 BeginInvoke(delegate_change_preset_sel, load_focus_preset_id);
             }
         }
@@ -985,7 +985,10 @@ namespace DalteLio {
             roundedButtonEditBasePosition.Text = base_pos_string;
             // The label is shown only on hover, so the button widens from 30 to 140 and the font
             // is fitted to the text.
-            roundedButtonEditBasePosition.Font = GetAdjustedFont(this.CreateGraphics(), base_pos_string, roundedButtonEditBasePosition.Font, 110, 9, 3, true);
+            using (Graphics g = this.CreateGraphics())
+            {
+                roundedButtonEditBasePosition.Font = GetAdjustedFont(g, base_pos_string, roundedButtonEditBasePosition.Font, 110, 9, 3, true);
+            }
             roundedButtonEditBasePosition.Size = new Size(140, 30);
 
         }

@@ -609,6 +609,7 @@ namespace DalteLio
             RegistryKey reg_key = Registry.CurrentUser.CreateSubKey(string.Format("Software\\PRILALOR\\{0}", 
                                                                     typeof(Program).Assembly.GetName().Name));
             int auto_tracking_enabled = (int) reg_key.GetValue("auto_tracking", (int)0);
+            reg_key.Close();
             // The new detect layout always ends in one of the two detect states. The old layout
             // turns tracking on only when both the config default and the saved registry flag
             // allow it.
@@ -728,6 +729,7 @@ namespace DalteLio
                 // below tells them apart.
                 IVCCoreService_inst.SetDisplaymode(DisplayMode.FocusMode);
                 IVCCoreService_inst.EnableDrawRect(true);
+                m_WindowCreator.EnterPIPMode(false);
                 m_WindowCreator.Enable180MoveIcon(false);
                 EnterFocusManaulMode(false);
                 //Turn on bodyfit mode of focus mode
@@ -750,6 +752,7 @@ namespace DalteLio
                 this.HidePinOption(true);
                 IVCCoreService_inst.SetDisplaymode(DisplayMode.FocusMode);
                 IVCCoreService_inst.EnableDrawRect(true);
+                m_WindowCreator.EnterPIPMode(false);
                 m_WindowCreator.Enable180MoveIcon(false);
                 EnterFocusManaulMode(false);
                 //Turn on audiofit mode of focus mode

@@ -593,9 +593,10 @@ namespace DalteLio
         private void ChangeDefaultFOV()
         {
             // Opens the per-user key for this assembly, creating it when absent, so the read below
-            // never sees a null key. The key is not disposed here.
+            // never sees a null key. The key is closed once the value is read.
             RegistryKey rk = Registry.CurrentUser.CreateSubKey(string.Format(@"Software\PRILALOR\{0}", typeof(Program).Assembly.GetName().Name));
             object rk_fov_value = rk.GetValue("fov_setting");
+            rk.Close();
             // When nothing has been saved yet, both the FOV and the previous setting are left
             // unchanged.
             if (rk_fov_value != null)

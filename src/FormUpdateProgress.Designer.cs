@@ -179,6 +179,12 @@ namespace DalteLio
 
         private void CloseUpdateForm()
         {
+            // The finished attempt's client and event are released before a retry makes new ones.
+            if (client != null)
+            {
+                client.Dispose();
+                mr.Dispose();
+            }
             if (need_retry && retry_count < 5)
             {
                 retry_count++;
@@ -288,7 +294,16 @@ namespace DalteLio
             {
                 System.IO.Directory.CreateDirectory(unzip_folder);
             }
-            System.IO.Compression.ZipFile.ExtractToDirectory($"{Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) }\\{typeof(Program).Assembly.GetName().Name}\\update_package.zip", unzip_folder);
+            try
+            {
+                System.IO.Compression.ZipFile.ExtractToDirectory($"{Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) }\\{typeof(Program).Assembly.GetName().Name}\\update_package.zip", unzip_folder);
+            }
+            catch (Exception ex)
+            {
+                DalteLio.static_inst.DebugPrint("Unzip FW update package failed. " + ex.Message);
+                this.BeginInvoke(delegate_CloseUpdate);
+                return;
+            }
 
             System.IO.File.Delete($"{Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) }\\{typeof(Program).Assembly.GetName().Name}\\update_package.zip");
             DalteLio.static_inst.DebugPrint("Unzip FW update package finished.");

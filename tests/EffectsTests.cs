@@ -143,6 +143,20 @@ namespace DalteLio.Tests
         }
 
         [Fact]
+        public void WithoutLocalizedPresetNamesThePresetsKeepTheirOwnNames()
+        {
+            using (App app = new App("attached=0", c => { }))
+            {
+                Ui.WaitFor(() => app.Visible("buttonRetry"), "Try again");
+                app.Control<JSONHandler.StringLocalizations>("m_localized_strings").presets_name = null;
+                Environment.SetEnvironmentVariable("DALTELIO_CAMERA", "");
+                app.Click("buttonRetry_Click");
+                app.WaitConnected();
+                Assert.Equal("Standard", Ui.Run(() => app.Control<ComboBox>("customComboBoxPresets").Items[0]));
+            }
+        }
+
+        [Fact]
         public void RestartRestoresTheLastPresetAndTheMirror()
         {
             using (App app = new App())

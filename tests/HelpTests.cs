@@ -115,6 +115,9 @@ namespace DalteLio.Tests
             {
                 text = f.Controls["labelText"].Text;
                 ((CheckBox)f.Controls["checkBoxNoAsk"]).Checked = true;
+                // A package left unpacked by an earlier update is in the way of this one's files.
+                Directory.CreateDirectory(Path.Combine(App.SettingsFolder, "update_package"));
+                File.WriteAllText(Path.Combine(App.SettingsFolder, "update_package", "FWUpdateChecker.exe"), "");
                 Press(f, "roundedButtonUpdate");
             });
             using (App app = new App("firmware=1.0.0"))

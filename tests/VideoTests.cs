@@ -144,6 +144,9 @@ namespace DalteLio.Tests
                 float x = 0, y = 0, w = 0, h = 0;
                 Priv.Get<global::DalteLio.JSONHandler>(app.Form, "json_handler_inst").GetPresentRect(0, ref x, ref y, ref w, ref h);
                 Assert.Equal((float)ManualRect(app).X / 3840, x, 3);
+                // Leaving presentation mode for body fit turns the presenter drag off.
+                app.Click("buttonDisplayModeBodyfit_Click");
+                Assert.False(Priv.Get<bool>(app.Control<object>("m_WindowCreator"), "m_pip_mode"));
             }
         }
 
