@@ -1,5 +1,3 @@
-#define PART1
-
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
