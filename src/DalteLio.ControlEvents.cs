@@ -37,12 +37,12 @@ namespace DalteLio {
             m_gamma_value = 0;
             // Gamma ratio is 1 - value/100, so 0 gives a ratio of 1.0. The reset path does not use
             // the 60 percent scaling that presets use.
-            float gamma_ratio = (float)(((double)1 - (double)m_gamma_value / 100));
+            float gamma_ratio = (float)(1 - m_gamma_value / 100.0);
             IVCCoreService_inst.SetGammaRatio(false, gamma_ratio);
             alphaBlendTextBoxLighting.Text = "0";
             trackBarLighting.Value = 0;
             m_lighting_value = 0;
-            float light_ratio = ((float)m_lighting_value / (float)100);
+            float light_ratio = m_lighting_value / 100f;
             IVCCoreService_inst.SetLightRatio(false, light_ratio);
             alphaBlendTextBox3DNR.Text = "0";
             trackBar3DNR.Value = 0;
@@ -66,15 +66,15 @@ namespace DalteLio {
 
             // The EV bar works in hundredths, so a reset to 0 is queued or sent as 0.00.
             m_EV_value = 0;
-            float m_EV = (float)m_EV_value / 100f;
-            string ev_pendingValueString = m_EV.ToString("0.00");
+            float ev_value = m_EV_value / 100f;
+            string ev_pendingValueString = ev_value.ToString("0.00");
             // EV follows the same queue-or-thread rule as preset changes: queued under m_monitor
             // for USB, sent on a new thread for LAN.
             if (!m_connected_to_LAN)
             {
                 lock (m_monitor)
                 {
-                    m_ev_queued_value.Enqueue(m_EV);
+                    m_ev_queued_value.Enqueue(ev_value);
                 }
             }
             else
@@ -99,7 +99,7 @@ namespace DalteLio {
         {
             //rect_offset is used to adjust offsetY else offsetY does not change
             //update new offset into service
-            float ratio = (float)(m_actual_width * m_video_ratio * ((double)1 / m_video_ratio)) / (float)(panelMainMiddle.Width);
+            float ratio = (float)(m_actual_width * m_video_ratio * (1.0 / m_video_ratio)) / panelMainMiddle.Width;
             // The sign flips when the image is not mirrored, so a drag moves the base position the
             // same way the picture moves.
             if (m_enable_mirror)
@@ -146,10 +146,10 @@ namespace DalteLio {
             float y_normalized = 0;
             float width_normalized = 0;
             float height_normalized = 0;
-            x_normalized = (float)x / (float)m_actual_width;
-            y_normalized = (float)y / (float)m_actual_height;
-            width_normalized = (float)width / (float)m_actual_width;
-            height_normalized = (float)height / (float)m_actual_height;
+            x_normalized = (float)x / m_actual_width;
+            y_normalized = (float)y / m_actual_height;
+            width_normalized = (float)width / m_actual_width;
+            height_normalized = (float)height / m_actual_height;
 
             // Normalized values are capped at 1.0. No lower bound is applied, so a negative x or y
             // stays negative.
@@ -302,11 +302,10 @@ namespace DalteLio {
         //Id: 0-based
         //Warning!! Before Call this, must invoked to another thread in advance.
         //m_ev_queued_value must be synchronized.
-        private void ChangePresetSelection(int focus_preset)
+        private void ChangePresetSelection(int id)
         {
             if (m_preset_list != null)
             {
-                int id = focus_preset;
                 // Ids outside the preset list are ignored without any change, so a stale id read
                 // from the registry cannot index past the list.
                 if (id >= 0 && id <= m_preset_list.Count - 1)
@@ -407,7 +406,7 @@ namespace DalteLio {
                     if (lighting_value != 0)
                         is_gamma_on = true;
                     m_lighting_value = lighting_value;
-                    float light_ratio = (float)m_lighting_value / (float)100;
+                    float light_ratio = m_lighting_value / 100f;
                     IVCCoreService_inst.SetLightRatio(is_gamma_on, light_ratio);
 
                     is_gamma_on = false;
@@ -438,8 +437,7 @@ namespace DalteLio {
                         // When the camera does not apply gamma itself, only 60 percent of the
                         // slider reaches the service: 100 becomes 0.6, for a ratio of 1 - 0.6 =
                         // 0.4, and 0 gives a ratio of 1.0 with the flag off.
-                        double temp = (double)m_gamma_value * 0.6;
-                        gamma_ratio = (float)((double)1 - (double)temp / 100);
+                        gamma_ratio = (float)(1 - m_gamma_value * 0.6 / 100);
                         IVCCoreService_inst.SetGammaRatio(is_gamma_on, gamma_ratio);
                     }
 
@@ -541,7 +539,7 @@ namespace DalteLio {
         private void customComboBoxPresets_SelectedIndexChanged(object sender, EventArgs e)
         {
             m_check_preset_name = false;
-            int sel = (int)customComboBoxPresets.SelectedIndex;
+            int sel = customComboBoxPresets.SelectedIndex;
             if (sel == m_preset_custom_id)
             {
                 if (!panelAdvancedSetting.Visible)
@@ -667,7 +665,7 @@ namespace DalteLio {
                     if (lighting_value != 0)
                         is_gamma_on = true;
                     m_lighting_value = lighting_value;
-                    float light_ratio = (float)m_lighting_value / (float)100;
+                    float light_ratio = m_lighting_value / 100f;
                     IVCCoreService_inst.SetLightRatio(is_gamma_on, light_ratio);
                 }
                 trackBarLighting.Value = lighting_value;
@@ -707,8 +705,7 @@ namespace DalteLio {
                         // Same 60 percent scaling as in ChangePresetSelection, so a slider value
                         // of 50 gives 30 and a ratio of 0.7. Both places must change together or a
                         // preset will look different depending on how it was applied.
-                        double test = (double)m_gamma_value * 0.6;
-                        gamma_ratio = (float)(1 - (test / 100.0));
+                        gamma_ratio = (float)(1 - m_gamma_value * 0.6 / 100.0);
                         IVCCoreService_inst.SetGammaRatio(is_gamma_on, gamma_ratio);
                     }
                 }
@@ -734,8 +731,8 @@ namespace DalteLio {
                 // Localized names replace preset names by position. Presets beyond the localized
                 // list, or all of them when there is no localized list, keep their JSON name.
                 string[] presets = new string[0];
-                if ((object)m_localized_strings.presets_name != null)
-                    presets = ((IEnumerable<JToken>)m_localized_strings.presets_name).Select(jv => (string)jv).ToArray();
+                if (m_localized_strings.presets_name != null)
+                    presets = m_localized_strings.presets_name.Select(jv => (string)jv).ToArray();
 
                 int default_flick_level = IVCCoreService_inst.GetFlickerDefaultValue();
                 int default_gamma_ratio = IVCCoreService_inst.GetGammaDefaultValue();

@@ -159,7 +159,7 @@ namespace DalteLio
             bool is_gamma_on = false;
             if (m_lighting_value != 0)
                 is_gamma_on = true;
-            float light_ratio = (float)m_lighting_value / (float)100;
+            float light_ratio = m_lighting_value / 100f;
             IVCCoreService_inst.SetLightRatio(is_gamma_on, light_ratio);
             SwitchToCustomPreset();
         }
@@ -194,8 +194,7 @@ namespace DalteLio
             else
             {
                 // Same 60 percent scaling as the presets apply.
-                double temp = (double)m_gamma_value * 0.6;
-                float gamma_ratio = (float)(1 - (temp / 100.0));
+                float gamma_ratio = (float)(1 - m_gamma_value * 0.6 / 100.0);
                 IVCCoreService_inst.SetGammaRatio(is_gamma_on, gamma_ratio);
             }
             SwitchToCustomPreset();

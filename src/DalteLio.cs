@@ -608,7 +608,7 @@ namespace DalteLio
             // value reads as 0, meaning off.
             RegistryKey reg_key = Registry.CurrentUser.CreateSubKey(string.Format("Software\\PRILALOR\\{0}", 
                                                                     typeof(Program).Assembly.GetName().Name));
-            int auto_tracking_enabled = (int) reg_key.GetValue("auto_tracking", (int)0);
+            int auto_tracking_enabled = (int)reg_key.GetValue("auto_tracking", 0);
             reg_key.Close();
             // The new detect layout always ends in one of the two detect states. The old layout
             // turns tracking on only when both the config default and the saved registry flag

@@ -674,9 +674,9 @@ namespace DalteLio
                 // The ratio comes from the camera's native size, and the rendered height fills the
                 // middle panel's width. For example, 3840x1080 at 1200 px wide gives a height of
                 // 337.
-                float ratio = (float)m_actual_width / (float)m_actual_height;
+                float ratio = (float)m_actual_width / m_actual_height;
                 m_render_video_width = panelMainMiddle.Width;
-                m_render_video_height = (int)((float)m_render_video_width / ratio);
+                m_render_video_height = (int)(m_render_video_width / ratio);
                 panelMainMiddle.Height = m_render_video_height;
                 int upper_remain_height = panelMain.Height - m_render_video_height;
                 // The height that remains is split evenly. The lower panel also gives up 40 px, so
@@ -686,7 +686,7 @@ namespace DalteLio
                 panelMainUpper_height = panelMainUpper.Height;
                 panelMainLower_height = panelMainLower.Height;
                 m_WindowCreator.SetActualVideoSize(m_actual_width, m_actual_height);
-                m_video_ratio = (float)m_render_video_width / (float)m_actual_width;
+                m_video_ratio = (float)m_render_video_width / m_actual_width;
                 m_WindowCreator.SetSubWindowSizeRatio(m_video_ratio);
                 m_WindowCreator.ChangeWindowPos(m_mainHwnd, 0, 0, m_render_video_width, m_render_video_height, true);
 
@@ -732,7 +732,7 @@ namespace DalteLio
             // avoids dividing by zero.
             if (m_actual_width != 0 && m_actual_height != 0)
             {
-                var ratio_of_width_height = (float)m_actual_width / (float)m_actual_height;
+                var ratio_of_width_height = (float)m_actual_width / m_actual_height;
                 // The compact height stays fixed at 128, and the width follows the video aspect
                 // ratio. For example, a 3840x1080 stream gives a ratio of about 3.56, so the width
                 // is 455 and the form width is 455 + 50 = 505.
@@ -835,14 +835,13 @@ namespace DalteLio
 
             if (m_mainHwnd != IntPtr.Zero)
             {
-                // The video window is shown only when the connection-error panel is hidden, so the
-                // error stays in view.
-                var b = panelConnectionError.Visible;
                 // The scale factor is the compact width divided by the camera's native width.
                 // Sub-windows use it to map camera coordinates onto the compact view.
-                m_video_ratio = (float)simple_up_width / (float)m_actual_width;
+                m_video_ratio = (float)simple_up_width / m_actual_width;
                 m_WindowCreator.SetSubWindowSizeRatio(m_video_ratio);
-                m_WindowCreator.ChangeWindowPos(m_mainHwnd, 0, 0, simple_up_width, simple_up_height, !b);
+                // The video window is shown only when the connection-error panel is hidden, so the
+                // error stays in view.
+                m_WindowCreator.ChangeWindowPos(m_mainHwnd, 0, 0, simple_up_width, simple_up_height, !panelConnectionError.Visible);
             }
 
             ChangeDisplayModePosSimple(0);
