@@ -810,9 +810,9 @@ namespace DalteLio {
         {
             // Reselecting the current FOV does nothing, so the camera is not sent a repeated FOV
             // value.
-            if (m_current_FOV_setting != 1)
+            if (m_current_FOV_setting != (int)FOV_LEVEL.FOV_IDX_1)
             {
-                m_current_FOV_setting = 1;
+                m_current_FOV_setting = (int)FOV_LEVEL.FOV_IDX_1;
                 SetCameraVerticalFOV(m_FOV1_value);
                 roundedButtonFOV1.ForeColor = Color.Black;
                 roundedButtonFOV1.FlatAppearance.BorderColor = m_button_color;
@@ -824,9 +824,9 @@ namespace DalteLio {
         }
         private void ChangeToFOV2()
         {
-            if (m_current_FOV_setting != 2)
+            if (m_current_FOV_setting != (int)FOV_LEVEL.FOV_IDX_2)
             {
-                m_current_FOV_setting = 2;
+                m_current_FOV_setting = (int)FOV_LEVEL.FOV_IDX_2;
                 SetCameraVerticalFOV(m_FOV2_value);
                 roundedButtonFOV1.ForeColor = Color.White;
                 roundedButtonFOV1.FlatAppearance.BorderColor = Color.White;
@@ -838,9 +838,9 @@ namespace DalteLio {
         }
         private void ChangeToFOV3()
         {
-            if (m_current_FOV_setting != 3)
+            if (m_current_FOV_setting != (int)FOV_LEVEL.FOV_IDX_3)
             {
-                m_current_FOV_setting = 3;
+                m_current_FOV_setting = (int)FOV_LEVEL.FOV_IDX_3;
                 SetCameraVerticalFOV(m_FOV3_value);
                 roundedButtonFOV1.ForeColor = Color.White;
                 roundedButtonFOV1.FlatAppearance.BorderColor = Color.White;
@@ -899,13 +899,13 @@ namespace DalteLio {
             m_enter_edit_base_mode = false;
             ShowOKandCancel(false);
             // Display modes 7 and 8 keep rect drawing off after editing ends.
-            if (m_currentDisplaymode != 7 && m_currentDisplaymode != 8)
+            if (m_currentDisplaymode != VIDEO_WINDOW_MODE.WINDOW_IMAGE_CORRECTION_TOP_VIEW && m_currentDisplaymode != VIDEO_WINDOW_MODE.WINDOW_PANORAMA_TOP_VIEW)
             {
                 IVCCoreService_inst.EnableDrawRect(true);
             }
             IVCCoreService_inst.EnableDrawRefLine(false);
             // Editing mode 2 is used for manual focus and 0 otherwise.
-            int editing_mode = m_is_manual_focus_mode ? 2 : 0;
+            int editing_mode = m_is_manual_focus_mode ? (int)EditingMode.EditingMode_Manual_Focus : (int)EditingMode.EditingMode_Normal;
             m_WindowCreator.SetEditingMode(editing_mode, m_is_360_fov);
             panelOptions.Show();
             HandleNormalResizing();
@@ -964,12 +964,12 @@ namespace DalteLio {
             m_current_base_position_offset = m_WindowCreator.GetCurrectBasePositionOffset();
             m_enter_edit_base_mode = false;
             ShowOKandCancel(false);
-            if (m_currentDisplaymode != 7 && m_currentDisplaymode != 8)
+            if (m_currentDisplaymode != VIDEO_WINDOW_MODE.WINDOW_IMAGE_CORRECTION_TOP_VIEW && m_currentDisplaymode != VIDEO_WINDOW_MODE.WINDOW_PANORAMA_TOP_VIEW)
             {
                 IVCCoreService_inst.EnableDrawRect(true);
             }
             IVCCoreService_inst.EnableDrawRefLine(false);
-            int editing_mode = m_is_manual_focus_mode ? 2 : 0;
+            int editing_mode = m_is_manual_focus_mode ? (int)EditingMode.EditingMode_Manual_Focus : (int)EditingMode.EditingMode_Normal;
             m_WindowCreator.SetEditingMode(editing_mode, m_is_360_fov);
             panelOptions.Show();
             HandleNormalResizing();
@@ -995,7 +995,7 @@ namespace DalteLio {
         }
         private void OnMouseLeaveFOVButtons(object sender, EventArgs e)
         {
-            if (m_current_FOV_setting == 1)
+            if (m_current_FOV_setting == (int)FOV_LEVEL.FOV_IDX_1)
             {
                 roundedButtonFOV1.ForeColor = m_button_color;
                 roundedButtonFOV1.FlatAppearance.BorderColor = m_button_color;
@@ -1004,7 +1004,7 @@ namespace DalteLio {
                 roundedButtonFOV3.ForeColor = Color.White;
                 roundedButtonFOV3.FlatAppearance.BorderColor = Color.White;
             }
-            else if (m_current_FOV_setting == 2)
+            else if (m_current_FOV_setting == (int)FOV_LEVEL.FOV_IDX_2)
             {
                 roundedButtonFOV1.ForeColor = Color.White;
                 roundedButtonFOV1.FlatAppearance.BorderColor = Color.White;
@@ -1013,7 +1013,7 @@ namespace DalteLio {
                 roundedButtonFOV3.ForeColor = Color.White;
                 roundedButtonFOV3.FlatAppearance.BorderColor = Color.White;
             }
-            else if (m_current_FOV_setting == 3)
+            else if (m_current_FOV_setting == (int)FOV_LEVEL.FOV_IDX_3)
             {
                 roundedButtonFOV1.ForeColor = Color.White;
                 roundedButtonFOV1.FlatAppearance.BorderColor = Color.White;

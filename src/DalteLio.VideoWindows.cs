@@ -126,8 +126,8 @@ namespace DalteLio
         private static int m_context_menu_offset = 0;
 
         // FOV
-        private static int m_pre_FOV_setting = 2;
-        private static int m_current_FOV_setting = 2;
+        private static int m_pre_FOV_setting = (int)FOV_LEVEL.FOV_IDX_2;
+        private static int m_current_FOV_setting = (int)FOV_LEVEL.FOV_IDX_2;
         private static int m_FOV1_value = 0;
         private static int m_FOV2_value = -256;
         private static int m_FOV3_value = 256;
@@ -209,7 +209,7 @@ namespace DalteLio
         /// </summary>
         public void OnAutoDetectDone()
         {
-            if (m_currentDisplaymode == 1)
+            if (m_currentDisplaymode == VIDEO_WINDOW_MODE.WINDOW_SPEAKER_MODE_ONE)
             {
                 if (m_new_detect_layout == true)
                 {
@@ -511,7 +511,7 @@ namespace DalteLio
                 if (found_rect_is_tracked == false)
                 {
                     StartTransformRect(found_rect_is_tracked, found_rect_idx);
-                    m_WindowCreator.SetEditingMode(3, m_is_360_fov);
+                    m_WindowCreator.SetEditingMode((int)EditingMode.EditingMode_Rect_Transform, m_is_360_fov);
                 }
 
                 the_rect_is_pinned = IVCCoreService_inst.IsRectPinned(found_rect_idx);
@@ -563,7 +563,7 @@ namespace DalteLio
                 if (m_WindowCreator.GetEditngMode() == (int)EditingMode.EditingMode_Rect_Transform)
                 {
                     EndTransformRect();
-                    m_WindowCreator.SetEditingMode(0, m_is_360_fov);
+                    m_WindowCreator.SetEditingMode((int)EditingMode.EditingMode_Normal, m_is_360_fov);
                 }
                 globalContextMenu.Show(this, new Point(x, posy));
             }
@@ -577,8 +577,8 @@ namespace DalteLio
             }
 
             // Modes 7 and 8 never report a hit, so in those modes the global menu always opens.
-            if (m_currentDisplaymode == 7 ||
-                m_currentDisplaymode == 8)
+            if (m_currentDisplaymode == VIDEO_WINDOW_MODE.WINDOW_IMAGE_CORRECTION_TOP_VIEW ||
+                m_currentDisplaymode == VIDEO_WINDOW_MODE.WINDOW_PANORAMA_TOP_VIEW)
             {
                 return false;
             }
@@ -594,7 +594,7 @@ namespace DalteLio
             found_rect_idx = rect_id;
             EndTransformRect();
             StartTransformRect(is_tracking, rect_id);
-            m_WindowCreator.SetEditingMode(3, m_is_360_fov);
+            m_WindowCreator.SetEditingMode((int)EditingMode.EditingMode_Rect_Transform, m_is_360_fov);
         }
         #endregion
 
@@ -605,7 +605,7 @@ namespace DalteLio
             if (m_WindowCreator.GetEditngMode() == (int)EditingMode.EditingMode_Rect_Transform)
             {
                 EndTransformRect();
-                m_WindowCreator.SetEditingMode(0, m_is_360_fov);
+                m_WindowCreator.SetEditingMode((int)EditingMode.EditingMode_Normal, m_is_360_fov);
             }
 
             ChangeRectTrackingProp(found_rect_is_tracked, found_rect_idx);
@@ -627,7 +627,7 @@ namespace DalteLio
             if (m_WindowCreator.GetEditngMode() == (int)EditingMode.EditingMode_Rect_Transform)
             {
                 EndTransformRect();
-                m_WindowCreator.SetEditingMode(0, m_is_360_fov);
+                m_WindowCreator.SetEditingMode((int)EditingMode.EditingMode_Normal, m_is_360_fov);
             }
 
             DeleteRect(found_rect_is_tracked, found_rect_idx);

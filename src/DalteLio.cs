@@ -857,7 +857,7 @@ namespace DalteLio
                 EnterFocusManaulMode(false);
                 // Top-down and panorama also turn off rectangle drawing, so no selection frames
                 // are shown over these views.
-                m_WindowCreator.SetEditingMode(4, m_is_360_fov); //Force to change the edit mode to video quad
+                m_WindowCreator.SetEditingMode((int)EditingMode.EditingMode_Video_Quad, m_is_360_fov); //Force to change the edit mode to video quad
                 IVCCoreService_inst.EnableDrawRect(false);
                 m_WindowCreator.EnterPIPMode(false);
                 m_WindowCreator.Enable180MoveIcon(false);
@@ -879,7 +879,7 @@ namespace DalteLio
                 DisableNewDetectButtons();
                 panorama_mode_layout();
                 EnterFocusManaulMode(false);
-                m_WindowCreator.SetEditingMode(4, m_is_360_fov); //Force to change the edit mode to video quad
+                m_WindowCreator.SetEditingMode((int)EditingMode.EditingMode_Video_Quad, m_is_360_fov); //Force to change the edit mode to video quad
                 IVCCoreService_inst.EnableDrawRect(false);
                 m_WindowCreator.EnterPIPMode(false);
                 m_WindowCreator.Enable180MoveIcon(false);
@@ -891,7 +891,7 @@ namespace DalteLio
         {
             // Editing mode 2 is used for manual focus and 0 otherwise. Top-down and panorama force
             // mode 4 themselves.
-            int base_mode = (enter) ? 2 : 0;   
+            int base_mode = (enter) ? (int)EditingMode.EditingMode_Manual_Focus : (int)EditingMode.EditingMode_Normal;   
             m_is_manual_focus_mode = enter;
             // While the base position is being edited, the editing mode is left alone. The manual
             // flag is still recorded.

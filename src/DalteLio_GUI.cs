@@ -609,17 +609,17 @@ namespace DalteLio
                 m_pre_FOV_setting = fov_num;
                 switch (fov_num)
                 {
-                    case 1:
+                    case (int)FOV_LEVEL.FOV_IDX_1:
                         ChangeToFOV1();
                         roundedButtonFOV1.ForeColor = m_button_color;
                         break;
 
-                    case 2:
+                    case (int)FOV_LEVEL.FOV_IDX_2:
                         ChangeToFOV2();
                         roundedButtonFOV2.ForeColor = m_button_color;
                         break;
 
-                    case 3:
+                    case (int)FOV_LEVEL.FOV_IDX_3:
                         ChangeToFOV3();
                         roundedButtonFOV3.ForeColor = m_button_color;
                         break;
