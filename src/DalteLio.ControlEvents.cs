@@ -401,26 +401,26 @@ namespace DalteLio {
                         send_ev_handle.Start();
                     }
 
-                    bool is_gamma_on = false;
+                    bool is_enabled = false;
                     float gamma_ratio;
                     if (lighting_value != 0)
-                        is_gamma_on = true;
+                        is_enabled = true;
                     m_lighting_value = lighting_value;
                     float light_ratio = m_lighting_value / 100f;
-                    IVCCoreService_inst.SetLightRatio(is_gamma_on, light_ratio);
+                    IVCCoreService_inst.SetLightRatio(is_enabled, light_ratio);
 
-                    is_gamma_on = false;
+                    is_enabled = false;
                     if (nr_value != 0)
-                        is_gamma_on = true;
+                        is_enabled = true;
                     // Denoise level is the 0..100 slider value divided by 20 in integer steps, so
                     // 0..19 gives 0, 20..39 gives 1, and 100 gives 5. The flag passed with it is
                     // on for any nonzero slider value, even when the level rounds down to 0.
                     m_denoise_value = nr_value / 20;
-                    IVCCoreService_inst.SetDenoiseLevel(is_gamma_on, m_denoise_value);
+                    IVCCoreService_inst.SetDenoiseLevel(is_enabled, m_denoise_value);
 
-                    is_gamma_on = false;
+                    is_enabled = false;
                     if (gamma_value != 0)
-                        is_gamma_on = true;
+                        is_enabled = true;
                     m_gamma_value = gamma_value;
                     json_handler_inst.SetPresetsGammaValue(m_gamma_value);
                     // With camera gamma, the value is queued for the device and the service ratio
@@ -438,7 +438,7 @@ namespace DalteLio {
                         // slider reaches the service: 100 becomes 0.6, for a ratio of 1 - 0.6 =
                         // 0.4, and 0 gives a ratio of 1.0 with the flag off.
                         gamma_ratio = (float)(1 - m_gamma_value * 0.6 / 100);
-                        IVCCoreService_inst.SetGammaRatio(is_gamma_on, gamma_ratio);
+                        IVCCoreService_inst.SetGammaRatio(is_enabled, gamma_ratio);
                     }
 
                 }
@@ -661,12 +661,12 @@ namespace DalteLio {
                 if (trackBarLighting.Value == lighting_value)
                 {
                     alphaBlendTextBoxLighting.Text = lighting_value.ToString();
-                    bool is_gamma_on = false;
+                    bool is_enabled = false;
                     if (lighting_value != 0)
-                        is_gamma_on = true;
+                        is_enabled = true;
                     m_lighting_value = lighting_value;
                     float light_ratio = m_lighting_value / 100f;
-                    IVCCoreService_inst.SetLightRatio(is_gamma_on, light_ratio);
+                    IVCCoreService_inst.SetLightRatio(is_enabled, light_ratio);
                 }
                 trackBarLighting.Value = lighting_value;
 
@@ -675,11 +675,11 @@ namespace DalteLio {
                 if (trackBar3DNR.Value == nr_value)
                 {
                     alphaBlendTextBox3DNR.Text = nr_value.ToString();
-                    bool is_gamma_on = false;
+                    bool is_enabled = false;
                     if (nr_value != 0)
-                        is_gamma_on = true;
+                        is_enabled = true;
                     m_denoise_value = nr_value / 20;
-                    IVCCoreService_inst.SetDenoiseLevel(is_gamma_on, m_denoise_value);
+                    IVCCoreService_inst.SetDenoiseLevel(is_enabled, m_denoise_value);
                 }
                 trackBar3DNR.Value = nr_value;
 
@@ -689,9 +689,9 @@ namespace DalteLio {
                 {
                     alphaBlendTextBoxGamma.Text = gamma_value.ToString();
                     float gamma_ratio;
-                    bool is_gamma_on = false;
+                    bool is_enabled = false;
                     if (gamma_value != 0)
-                        is_gamma_on = true;
+                        is_enabled = true;
                     m_gamma_value = gamma_value;
                     if (m_use_camera_gamma)
                     {
@@ -706,7 +706,7 @@ namespace DalteLio {
                         // of 50 gives 30 and a ratio of 0.7. Both places must change together or a
                         // preset will look different depending on how it was applied.
                         gamma_ratio = (float)(1 - m_gamma_value * 0.6 / 100.0);
-                        IVCCoreService_inst.SetGammaRatio(is_gamma_on, gamma_ratio);
+                        IVCCoreService_inst.SetGammaRatio(is_enabled, gamma_ratio);
                     }
                 }
                 trackBarGamma.Value = gamma_value;

@@ -156,11 +156,11 @@ namespace DalteLio
         {
             m_lighting_value = trackBarLighting.Value;
             alphaBlendTextBoxLighting.Text = m_lighting_value.ToString();
-            bool is_gamma_on = false;
+            bool is_enabled = false;
             if (m_lighting_value != 0)
-                is_gamma_on = true;
+                is_enabled = true;
             float light_ratio = m_lighting_value / 100f;
-            IVCCoreService_inst.SetLightRatio(is_gamma_on, light_ratio);
+            IVCCoreService_inst.SetLightRatio(is_enabled, light_ratio);
             SwitchToCustomPreset();
         }
 
@@ -168,12 +168,12 @@ namespace DalteLio
         {
             int nr_value = trackBar3DNR.Value;
             alphaBlendTextBox3DNR.Text = nr_value.ToString();
-            bool is_gamma_on = false;
+            bool is_enabled = false;
             if (nr_value != 0)
-                is_gamma_on = true;
+                is_enabled = true;
             // Same integer steps as the presets: 0..19 gives level 0, 100 gives 5.
             m_denoise_value = nr_value / 20;
-            IVCCoreService_inst.SetDenoiseLevel(is_gamma_on, m_denoise_value);
+            IVCCoreService_inst.SetDenoiseLevel(is_enabled, m_denoise_value);
             SwitchToCustomPreset();
         }
 
@@ -181,9 +181,9 @@ namespace DalteLio
         {
             m_gamma_value = trackBarGamma.Value;
             alphaBlendTextBoxGamma.Text = m_gamma_value.ToString();
-            bool is_gamma_on = false;
+            bool is_enabled = false;
             if (m_gamma_value != 0)
-                is_gamma_on = true;
+                is_enabled = true;
             if (m_use_camera_gamma)
             {
                 lock (m_monitor)
@@ -195,7 +195,7 @@ namespace DalteLio
             {
                 // Same 60 percent scaling as the presets apply.
                 float gamma_ratio = (float)(1 - m_gamma_value * 0.6 / 100.0);
-                IVCCoreService_inst.SetGammaRatio(is_gamma_on, gamma_ratio);
+                IVCCoreService_inst.SetGammaRatio(is_enabled, gamma_ratio);
             }
             SwitchToCustomPreset();
         }
